@@ -1,0 +1,70 @@
+namespace ManageLiteAV
+{
+    /// <summary>
+    /// Positive codes are events or warnings; the -23xx codes are errors. The 3001 to 3004 warnings
+    /// share numbers with the PushEvent warnings.
+    /// </summary>
+    public enum PlayEvent
+    {
+        PLAY_EVT_CONNECT_SUCC = 2001,
+        PLAY_EVT_RTMP_STREAM_BEGIN = 2002,
+        PLAY_EVT_RCV_FIRST_I_FRAME = 2003,
+        PLAY_EVT_PLAY_BEGIN = 2004,
+        PLAY_EVT_PLAY_PROGRESS = 2005,
+        PLAY_EVT_PLAY_END = 2006,
+        PLAY_EVT_PLAY_LOADING = 2007,
+        PLAY_EVT_START_VIDEO_DECODER = 2008,
+        PLAY_EVT_CHANGE_RESOLUTION = 2009,
+        PLAY_ERR_NET_DISCONNECT = -2301,
+        PLAY_ERR_GET_RTMP_ACC_URL_FAIL = -2302,
+        PLAY_WARNING_VIDEO_DECODE_FAIL = 2101,
+        PLAY_WARNING_AUDIO_DECODE_FAIL = 2102,
+        PLAY_WARNING_RECONNECT = 2103,
+        PLAY_WARNING_RECV_DATA_LAG = 2104,
+        PLAY_WARNING_VIDEO_PLAY_LAG = 2105,
+        PLAY_WARNING_HW_ACCELERATION_FAIL = 2106,
+        PLAY_WARNING_VIDEO_DISCONTINUITY = 2107,
+        PLAY_WARNING_FIRST_IDR_HW_DECODE_FAIL = 2108,
+        PLAY_WARNING_DNS_FAIL = 3001,
+        PLAY_WARNING_SEVER_CONN_FAIL = 3002,
+        PLAY_WARNING_SHAKE_FAIL = 3003,
+        PLAY_WARNING_SERVER_DISCONNECT = 3004,
+    };
+
+    /// <summary>
+    /// Positive codes are events or warnings; the -13xx codes are errors. 3001 to 3005 overlap
+    /// PlayEvent's values, so a code alone does not identify which enum it belongs to.
+    /// </summary>
+    public enum PushEvent
+    {
+        PUSH_EVT_CONNECT_SUCC = 1001,
+        PUSH_EVT_PUSH_BEGIN = 1002,
+        PUSH_EVT_OPEN_CAMERA_SUCC = 1003,
+        PUSH_EVT_CHANGE_RESOLUTION = 1005,
+        PUSH_EVT_CHANGE_BITRATE = 1006,
+        PUSH_EVT_FIRST_FRAME_AVAILABLE = 1007,
+        PUSH_EVT_START_VIDEO_ENCODER = 1008,
+        PUSH_EVT_CAMERA_REMOVED = 1009,
+        PUSH_EVT_CAMERA_AVAILABLE = 1010,
+        PUSH_EVT_CAMERA_CLOSED = 1011,
+        PUSH_ERR_OPEN_CAMERA_FAIL = -1301,
+        PUSH_ERR_OPEN_MIC_FAIL = -1302,
+        PUSH_ERR_VIDEO_ENCODE_FAIL = -1303,
+        PUSH_ERR_AUDIO_ENCODE_FAIL = -1304,
+        PUSH_ERR_UNSUPPORTED_RESOLUTION = -1305,
+        PUSH_ERR_UNSUPPORTED_SAMPLERATE = -1306,
+        PUSH_ERR_NET_DISCONNECT = -1307,
+        PUSH_ERR_CAMERA_OCCUPY = -1308,
+        PUSH_WARNING_NET_BUSY = 1101,
+        PUSH_WARNING_RECONNECT = 1102,
+        PUSH_WARNING_HW_ACCELERATION_FAIL = 1103,
+        PUSH_WARNING_VIDEO_ENCODE_FAIL = 1104,
+        PUSH_WARNING_BEAUTYSURFACE_VIEW_INIT_FAIL = 1105,
+        PUSH_WARNING_VIDEO_ENCODE_BITRATE_OVERFLOW = 1106,
+        PUSH_WARNING_DNS_FAIL = 3001,
+        PUSH_WARNING_SEVER_CONN_FAIL = 3002,
+        PUSH_WARNING_SHAKE_FAIL = 3003,
+        PUSH_WARNING_SERVER_DISCONNECT = 3004,
+        PUSH_WARNING_SERVER_NO_DATA = 3005,
+    };
+}

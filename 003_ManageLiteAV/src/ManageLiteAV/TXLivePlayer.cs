@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+
+namespace ManageLiteAV
+{
+    public unsafe partial class TXLivePlayer:IDisposable
+    {
+
+	private delegate void EventCallbackDelegate(int eventId, int paramCount, sbyte** paramKeys, sbyte** paramValues, void* pUserData);
+	[return: MarshalAs(UnmanagedType.U1)]
+	private
+	delegate bool VideoDecodeCallbackDelegate(sbyte* data, uint length, int width, int height, TXEOutputVideoFormat format, void* pUserData);
+	[return: MarshalAs(UnmanagedType.U1)]
+	private
+	delegate bool AudioDecodeCallbackDelegate(byte* pcm, uint length, uint sampleRate, uint channel, ulong timestamp, void* pUserData);
+
+	global::TXLivePlayer*         m_impl;
+	TXLivePlayerCallbackImpl* m_callbackImpl;
+	EventCallbackDelegate m_eventDelegate;
+	VideoDecodeCallbackDelegate m_videoDelegate;
+	AudioDecodeCallbackDelegate m_audioDelegate;
+	ITXLivePlayerListener      m_listener;
+
+	public void selectSpeakerDevice(uint index)
+	{
+		if(m_impl != null)
+			translateTXLivePlayerSelectSpeakerDevice(m_impl, index);
+	}
+
+	public uint speakerVolume()
+	{
+		if(m_impl != null)
+			return translateTXLivePlayerSpeakerVolume(m_impl);
+		return 0;
+	}
+
+	public void setSpeakerVolume(uint volume)
+	{
+		if(m_impl != null)
+			translateTXLivePlayerSetSpeakerVolume(m_impl, volume);
+	}
+
+	public void closeRenderFrame()
+	{
+		if(m_impl != null)
+			translateCloseRenderFrame(m_impl);
+	}
+
+	public void startPlay(String url, TXEPlayType type)
+	{
+		// Any current stream is stopped first, so calling startPlay again switches streams instead
+		// of running two.
+		if(m_impl != null)
+			stopPlay();
+
+		if(m_impl != null)
+		{
+			// The URL is converted to an ANSI copy on the unmanaged heap; characters outside the
+			// system code page may not survive the conversion.
+			IntPtr unmanagedTestPointer = Marshal.StringToHGlobalAnsi(url);
+			sbyte* out0 = (sbyte*)unmanagedTestPointer.ToPointer();
+			translateTXLivePlayerStartPlay(m_impl, out0, (global::TXEPlayType)type);
+			IntPtr ptr = new IntPtr(out0);
+			// The ANSI copy is freed as soon as the native start call returns, so the native side
+			// has to copy the URL if it keeps it.
+			Marshal.FreeHGlobal(ptr);
+		}
+	}
+
+	public void stopPlay()
+	{
+		if(m_impl != null)
+			translateTXLivePlayerStopPlay(m_impl);
+	}
+
+	public void pause()
+	{
+	}
+
+	public void resume()
+	{
+	}
+
+	public bool isPlaying()
+	{
+		if(m_impl != null)
+			return translateTXLivePlayerIsPlaying(m_impl);
+
+		return false;
+	}
+
+	public void setMute(bool mute)
+	{
+		if(m_impl != null)
+			translateTXLivePlayerSetMute(m_impl, mute);
+	}
+
+	public void setRenderMode(TXERenderMode mode)
+	{
+		if(m_impl != null)
+			translateSetRenderMode(m_impl, (global::TXERenderMode)mode);
+	}
+
+	public void setRotation(TXEVideoRotation rotation)
+	{
+		if(m_impl != null)
+			translateSetRotation(m_impl, (global::TXEVideoRotation)rotation);
+	}
+
+	public void setRenderYMirror(bool mirror)
+	{
+		if(m_impl != null)
+			translateSetRenderYMirror(m_impl, mirror);
+	}
+
+	public void setOutputVideoFormat(TXEOutputVideoFormat format)
+	{
+		if(m_impl != null)
+			translateSetOutputVideoFormat(m_impl, (global::TXEOutputVideoFormat)format);
+	}
+
+	private void onEventCallback(int eventId, int paramCount, sbyte** paramKeys, sbyte** paramValues, void* pUserData)
+	{
+		if(m_listener != null)
+		{
+			// A capacity of paramCount presizes the map; a negative count would throw here, and
+			// zero yields an empty map.
+			Dictionary<string, string> param = new Dictionary<string, string>(paramCount);
+			if(0 < paramCount)
+				for(sbyte** pKey = paramKeys, pValue = paramValues; pKey < paramKeys + paramCount; pKey++, pValue++)
+				param.Add(new string(*pKey), new string(*pValue));
+			// The native user-data pointer is passed through to the listener unchanged.
+			IntPtr ptr = new IntPtr(pUserData);
+			m_listener.onEventCallback(eventId, param, ptr);
+		}
+	}
+
+	private bool onVideoDecodeCallback(sbyte* data, uint length, int width, int height, TXEOutputVideoFormat format, void* pUserData)
+	{
+		return false;
+	}
+
+	private bool onAudioDecodeCallback(byte* pcm, uint length, uint sampleRate, uint channel, ulong timestamp, void* pUserData)
+	{
+		return false;
+	}
+
+	protected virtual void Dispose(bool disposing)
+	{
+		// Managed cleanup runs only on an explicit Dispose.
+		if (disposing)
+			FreeManaged();
+	}
+	public void Dispose()
+	{
+		Dispose(true);
+		GC.SuppressFinalize(this);
+	}
+	
+    }
+}
