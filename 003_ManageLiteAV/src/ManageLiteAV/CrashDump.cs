@@ -9,6 +9,8 @@ namespace ManageLiteAV {
 			m_oldExceptionFilter = null;
 		}
 
+		private void* m_oldExceptionFilter;
+
 		private void xx()
 		{
 

@@ -22,6 +22,54 @@ namespace ManageLiteAV
 	AudioDecodeCallbackDelegate m_audioDelegate;
 	ITXLivePlayerListener      m_listener;
 
+	/// <summary>
+	/// Creates the native player and registers the event, video and audio callbacks with it.
+	/// </summary>
+	public TXLivePlayer()
+	{
+		m_eventDelegate = new EventCallbackDelegate(onEventCallback);
+		m_videoDelegate = new VideoDecodeCallbackDelegate(onVideoDecodeCallback);
+		m_audioDelegate = new AudioDecodeCallbackDelegate(onAudioDecodeCallback);
+		m_callbackImpl = (TXLivePlayerCallbackImpl*)Marshal.AllocHGlobal(sizeof(TXLivePlayerCallbackImpl));
+		m_callbackImpl->onEvent = Marshal.GetFunctionPointerForDelegate(m_eventDelegate);
+		m_callbackImpl->onVideoDecode = Marshal.GetFunctionPointerForDelegate(m_videoDelegate);
+		m_callbackImpl->onAudioDecode = Marshal.GetFunctionPointerForDelegate(m_audioDelegate);
+		m_callbackImpl->pUserData = null;
+		m_impl = translateCreateTXLivePlayer();
+		translateSetCallback(m_impl, m_callbackImpl);
+	}
+
+	/// <summary>
+	/// Events go to listener, each with pUserData handed back.
+	/// </summary>
+	public void setListener(ITXLivePlayerListener listener, IntPtr pUserData)
+	{
+		m_listener = listener;
+		if(m_callbackImpl != null)
+			m_callbackImpl->pUserData = pUserData.ToPointer();
+	}
+
+	public void setRenderFrame(IntPtr hwnd, System.Drawing.Rectangle rect)
+	{
+		if(m_impl != null)
+			translateSetRenderFrame(m_impl, hwnd, rect.Left, rect.Top, rect.Right, rect.Bottom);
+	}
+
+	private void FreeManaged()
+	{
+		if(m_impl != null)
+		{
+			translateDestroyTXLivePlayer(m_impl);
+			m_impl = null;
+		}
+		if(m_callbackImpl != null)
+		{
+			Marshal.FreeHGlobal((IntPtr)m_callbackImpl);
+			m_callbackImpl = null;
+		}
+		m_listener = null;
+	}
+
 	public void selectSpeakerDevice(uint index)
 	{
 		if(m_impl != null)
@@ -76,10 +124,14 @@ namespace ManageLiteAV
 
 	public void pause()
 	{
+		if(m_impl != null)
+			translateTXLivePlayerPause(m_impl);
 	}
 
 	public void resume()
 	{
+		if(m_impl != null)
+			translateTXLivePlayerResume(m_impl);
 	}
 
 	public bool isPlaying()

@@ -6,6 +6,51 @@ namespace ManageLiteAV
     public partial class TXLivePusher : IDisposable
     {
         /// <summary>
+        /// Creates the native pusher and registers the event, video and audio callbacks with it.
+        /// </summary>
+        public unsafe TXLivePusher()
+        {
+            m_eventDelegate = new TXLivePusher.EventCallbackDelegate(onEventCallback);
+            m_videoDelegate = new TXLivePusher.VideoCaptureCallbackDelegate(onVideoCaptureCallback);
+            m_audioDelegate = new TXLivePusher.AudioCaptureCallbackDelegate(onAudioCaptureCallback);
+            m_callbackImpl = (TXLivePusherCallbackImpl*)Marshal.AllocHGlobal(sizeof(TXLivePusherCallbackImpl));
+            m_callbackImpl->onEvent = Marshal.GetFunctionPointerForDelegate(m_eventDelegate);
+            m_callbackImpl->onVideoCapture = Marshal.GetFunctionPointerForDelegate(m_videoDelegate);
+            m_callbackImpl->onAudioCapture = Marshal.GetFunctionPointerForDelegate(m_audioDelegate);
+            m_callbackImpl->pUserData = null;
+            m_impl = NativeMethods._NET_CreatePusher();
+            NativeMethods._NET_SetCallback(m_impl, m_callbackImpl);
+        }
+        /// <summary>
+        /// Events go to listener, each with pUserData handed back.
+        /// </summary>
+        public unsafe void setListener(ITXLivePusherListener listener, IntPtr pUserData)
+        {
+            m_listener = listener;
+            if (null != m_callbackImpl)
+                m_callbackImpl->pUserData = pUserData.ToPointer();
+        }
+        public unsafe void startPreview(IntPtr rendHwnd, System.Drawing.Rectangle renderRect, int cameraIndex)
+        {
+            TXLivePusherWrapper* ptr = m_impl;
+            if (null != ptr)
+                NativeMethods._NET_StartPreview(ptr, rendHwnd, renderRect.Left, renderRect.Top, renderRect.Right, renderRect.Bottom, cameraIndex);
+        }
+        private unsafe void Destruct()
+        {
+            if (null != m_impl)
+            {
+                NativeMethods._NET_DestroyPusher(m_impl);
+                m_impl = null;
+            }
+            if (null != m_callbackImpl)
+            {
+                Marshal.FreeHGlobal((IntPtr)m_callbackImpl);
+                m_callbackImpl = null;
+            }
+            m_listener = null;
+        }
+        /// <summary>
         /// Returns one name per video capture device. The native enumerator is called twice: first
         /// with no buffers to learn the count, then with that many 512-byte buffers to be filled
         /// with UTF-16 names.

@@ -1,0 +1,75 @@
+namespace ManageLiteAV
+{
+    public enum TXERenderMode
+    {
+        TXE_RENDER_MODE_ADAPT = 0,
+        TXE_RENDER_MODE_FILLSCREEN = 1,
+    };
+
+    public enum TXEVideoRotation
+    {
+        TXE_VIDEO_ROTATION_NONE = 0,
+        TXE_VIDEO_ROTATION_90 = 1,
+        TXE_VIDEO_ROTATION_180 = 2,
+        TXE_VIDEO_ROTATION_270 = 3,
+    };
+
+    public enum TXEVideoQualityParamPreset
+    {
+        TXE_VIDEO_QUALITY_SMOOTH = 1,
+        TXE_VIDEO_QUALITY_HIGH_DEFINITION = 2,
+        TXE_VIDEO_QUALITY_SUPER_DEFINITION = 3,
+        TXE_VIDEO_QUALITY_LINKMIC_SMOOTH = 4,
+        TXE_VIDEO_QUALITY_LINKMIC_HIGH_DEFINITION = 5,
+        TXE_VIDEO_QUALITY_LINKMIC_SUPER_DEFINITION = 6,
+        TXE_VIDEO_QUALITY_REALTIME_VIDEOCHAT = 7,
+    };
+
+    public enum TXEVideoResolution
+    {
+        TXE_VIDEO_RESOLUTION_160_160,
+        TXE_VIDEO_RESOLUTION_270_270,
+        TXE_VIDEO_RESOLUTION_480_480,
+        TXE_VIDEO_RESOLUTION_128_96,
+        TXE_VIDEO_RESOLUTION_320_240,
+        TXE_VIDEO_RESOLUTION_480_360,
+        TXE_VIDEO_RESOLUTION_640_480,
+        TXE_VIDEO_RESOLUTION_960_720,
+        TXE_VIDEO_RESOLUTION_320_180,
+        TXE_VIDEO_RESOLUTION_480_270,
+        TXE_VIDEO_RESOLUTION_640_360,
+        TXE_VIDEO_RESOLUTION_960_540,
+        TXE_VIDEO_RESOLUTION_160_120_MIN,
+        TXE_VIDEO_RESOLUTION_212_159_MIN,
+        TXE_VIDEO_RESOLUTION_270_202_MIN,
+        TXE_VIDEO_RESOLUTION_292_219_MIN,
+    };
+
+    public enum TXEBeautyStyle
+    {
+        TXE_BEAUTY_STYLE_SMOOTH = 0,
+        TXE_BEAUTY_STYLE_NATURE = 1,
+        TXE_BEAUTY_STYLE_BLUR = 2,
+    };
+
+    public enum TXEAutoAdjustStrategy
+    {
+        TXE_AUTO_ADJUST_TYPE_RESOLUTION_FIRST = 0,
+        TXE_AUTO_ADJUST_TYPE_CLARITY_FIRST = 1,
+        TXE_AUTO_ADJUST_TYPE_BALANCE = 2,
+        TXE_AUTO_ADJUST_TYPE_CUSTOM = 3,
+        TXE_AUTO_ADJUST_TYPE_LIVE_MODE = 4,
+    };
+
+    public enum TXEPlayType
+    {
+        TXE_PLAY_TYPE_LIVE_RTMP = 0,
+        TXE_PLAY_TYPE_LIVE_FLV = 1,
+    };
+
+    public enum TXEOutputVideoFormat
+    {
+        TXE_OUTPUT_VIDEO_FORMAT_YUV420 = 1,
+        TXE_OUTPUT_VIDEO_FORMAT_RGBA = 2,
+    };
+}
