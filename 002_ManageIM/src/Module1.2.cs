@@ -186,7 +186,7 @@ internal partial class Module1
 		// An empty, never-allocated vector holds a null start and is left untouched.
 		if (i != 0)
 		{
-			ahk((void*)i, (UInt32)((int)(*(UInt32*)((IntPtr)d + 8) - i) >> 2), 4);
+			DeallocateBytes((void*)i, (UInt32)((int)(*(UInt32*)((IntPtr)d + 8) - i) >> 2), 4);
 
 			*(int*)d = 0;
 			((int*)d)[1] = 0;
@@ -436,12 +436,12 @@ internal partial class Module1
 				n = cuh((std.cr*)d);
 			}
 			UInt32 i = (uint)(n - (int)cul((std.cr*)d));
-			ahk((void*)cul((std.cr*)d), i, 1);
+			DeallocateBytes((void*)cul((std.cr*)d), i, 1);
 		}
 		// The pointers are cleared after the free so no dangling area remains. Bit 0 is then
 		// dropped so a second call frees nothing.
-		cuf((std.cr*)d, 0, 0, 0);
-		cuc((std.cr*)d, 0, 0);
+		cuf((std.cr*)d, null, null, null);
+		cuc((std.cr*)d, null, null);
 		*(int*)((IntPtr)d + 56) = 0;
 		((int*)d)[15] &= -2;
 	}
@@ -534,7 +534,7 @@ internal partial class Module1
 
 	internal static unsafe void bkz(std.mt* d, std.ks* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 40);
+		DeallocateBytes((void*)_Ptr, _Count, 40);
 	}
 
 	internal static unsafe std.ks** cwh(std.ku* d)
@@ -549,7 +549,7 @@ internal partial class Module1
 
 	internal static unsafe void blb(std.ku* d, std.ks* _Pnode)
 	{
-		ahk((void*)_Pnode, 1, 40);
+		DeallocateBytes((void*)_Pnode, 1, 40);
 	}
 
 	/// <summary>
@@ -600,7 +600,7 @@ internal partial class Module1
 
 	internal static unsafe void blm(std.kx* d, Json.OurReader.StructuredError* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 32);
+		DeallocateBytes((void*)_Ptr, _Count, 32);
 	}
 
 	internal static unsafe OurReader.StructuredError** cwl(std.kw* d)
@@ -654,17 +654,17 @@ internal partial class Module1
 
 	internal static unsafe void blu(std.mw* d, Json.OurReader.ErrorInfo** _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 4);
+		DeallocateBytes((void*)_Ptr, _Count, 4);
 	}
 
 	internal static unsafe OurReader.ErrorInfo** blv(std.mw* d, UInt32 _Count)
 	{
-		return (OurReader.ErrorInfo**)ahj(_Count, 4, true);
+		return (OurReader.ErrorInfo**)AllocateBytes(_Count, 4, true);
 	}
 
 	internal static unsafe void blw(std.la* d, Json.OurReader.ErrorInfo* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 40);
+		DeallocateBytes((void*)_Ptr, _Count, 40);
 	}
 
 	internal static unsafe std.kz* cwq(std.le* d)
@@ -677,7 +677,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void blx(std.le* d)
 	{
-		ahk(*(void**)d, 1, 8);
+		DeallocateBytes(*(void**)d, 1, 8);
 		*(int*)d = 0;
 	}
 
@@ -694,7 +694,7 @@ internal partial class Module1
 
 	internal static unsafe OurReader.ErrorInfo* bmc(std.mx* d, UInt32 _Count)
 	{
-		return (OurReader.ErrorInfo*)ahj(_Count, 40, true);
+		return (OurReader.ErrorInfo*)AllocateBytes(_Count, 40, true);
 	}
 
 	/// <summary>
@@ -755,7 +755,7 @@ internal partial class Module1
 
 	internal static unsafe void bml(std.lg* d, Json.Reader.StructuredError* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 32);
+		DeallocateBytes((void*)_Ptr, _Count, 32);
 	}
 
 	internal static unsafe Reader.StructuredError** cwt(std.lf* d)
@@ -804,12 +804,12 @@ internal partial class Module1
 
 	internal static unsafe void bmt(std.lk* d, std.bl* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 24);
+		DeallocateBytes((void*)_Ptr, _Count, 24);
 	}
 
 	internal static unsafe std.bl* bmu(std.lk* d, UInt32 _Count)
 	{
-		return (std.bl*)ahj(_Count, 24, true);
+		return (std.bl*)AllocateBytes(_Count, 24, true);
 	}
 
 	internal static unsafe std.bl** cww(std.li* d)
@@ -855,17 +855,17 @@ internal partial class Module1
 
 	internal static unsafe void bna(std.nb* d, Json.Reader.ErrorInfo** _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 4);
+		DeallocateBytes((void*)_Ptr, _Count, 4);
 	}
 
 	internal static unsafe Reader.ErrorInfo** bnb(std.nb* d, UInt32 _Count)
 	{
-		return (Reader.ErrorInfo**)ahj(_Count, 4, true);
+		return (Reader.ErrorInfo**)AllocateBytes(_Count, 4, true);
 	}
 
 	internal static unsafe void bnc(std.lo* d, Json.Reader.ErrorInfo* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 40);
+		DeallocateBytes((void*)_Ptr, _Count, 40);
 	}
 
 	internal static unsafe std.ln* cxd(std.ls* d)
@@ -875,7 +875,7 @@ internal partial class Module1
 
 	internal static unsafe void bnd(std.ls* d)
 	{
-		ahk(*(void**)d, 1, 8);
+		DeallocateBytes(*(void**)d, 1, 8);
 		*(int*)d = 0;
 	}
 
@@ -886,17 +886,17 @@ internal partial class Module1
 
 	internal static unsafe void bnh(std.nc* d, Json.Value*** _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 4);
+		DeallocateBytes((void*)_Ptr, _Count, 4);
 	}
 
 	internal static unsafe void bni(std.nd* d, Json.Value** _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 4);
+		DeallocateBytes((void*)_Ptr, _Count, 4);
 	}
 
 	internal static unsafe Value** bnj(std.nd* d, UInt32 _Count)
 	{
-		return (Value**)ahj(_Count, 4, true);
+		return (Value**)AllocateBytes(_Count, 4, true);
 	}
 
 	internal static unsafe UInt32* bnk(std.lt* d)
@@ -935,7 +935,7 @@ internal partial class Module1
 
 	internal static unsafe void bnq(std.lt* d)
 	{
-		ahk(*(void**)d, 1, 8);
+		DeallocateBytes(*(void**)d, 1, 8);
 		*(int*)d = 0;
 	}
 
@@ -960,7 +960,7 @@ internal partial class Module1
 
 	internal static unsafe Reader.ErrorInfo* bny(std.nh* d, UInt32 _Count)
 	{
-		return (Reader.ErrorInfo*)ahj(_Count, 40, true);
+		return (Reader.ErrorInfo*)AllocateBytes(_Count, 40, true);
 	}
 
 	/// <summary>
@@ -1082,7 +1082,7 @@ internal partial class Module1
 
 	internal static unsafe void bot(std.nl* d, std.lu* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 48);
+		DeallocateBytes((void*)_Ptr, _Count, 48);
 	}
 
 	internal static unsafe std.lu** cxg(std.lx* d)
@@ -1097,7 +1097,7 @@ internal partial class Module1
 
 	internal static unsafe void bou(std.lx* d, std.lu* _Pnode)
 	{
-		ahk((void*)_Pnode, 1, 48);
+		DeallocateBytes((void*)_Pnode, 1, 48);
 	}
 
 	/// <summary>
@@ -1132,7 +1132,7 @@ internal partial class Module1
 
 	internal static unsafe void bpa(std.mc* d, PathArgument* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 32);
+		DeallocateBytes((void*)_Ptr, _Count, 32);
 	}
 
 	internal static unsafe std.mb* cxn(std.ma* d)
@@ -1161,12 +1161,12 @@ internal partial class Module1
 
 	internal static unsafe void bpf(std.mg* d, PathArgument** _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 4);
+		DeallocateBytes((void*)_Ptr, _Count, 4);
 	}
 
 	internal static unsafe PathArgument** bpg(std.mg* d, UInt32 _Count)
 	{
-		return (PathArgument**)ahj(_Count, 4, true);
+		return (PathArgument**)AllocateBytes(_Count, 4, true);
 	}
 
 	internal static unsafe PathArgument*** cxp(std.me* d)
@@ -1313,7 +1313,7 @@ internal partial class Module1
 
 	internal static unsafe void bpw(std.du* d, char* _Ptr, UInt32 _Count)
 	{
-		ahk((void*)_Ptr, _Count, 2);
+		DeallocateBytes((void*)_Ptr, _Count, 2);
 	}
 
 	internal static unsafe std.du* bpx(std.du* d, std.du* i, std._Nil A_0)

@@ -472,7 +472,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeNode(std.lx* self, std.lu* _Pnode)
     {
-        ahk((void*)_Pnode, 1, 48);
+        DeallocateBytes((void*)_Pnode, 1, 48);
     }
     internal static unsafe uint MaxSize(std.mt* self, std._Nil nil)
     {
@@ -693,7 +693,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void FreeNode(std.ku* self, std.ks* _Pnode)
     {
-        ahk((void*)_Pnode, 1, 40);
+        DeallocateBytes((void*)_Pnode, 1, 40);
     }
     /// <summary>
     /// Iterators compare by the node pointer held in their first 4 bytes only.

@@ -399,19 +399,9 @@ internal partial class Module1
 		return _Arg;
 	}
 
-	internal static unsafe bl* Move(bl* _Arg)
-	{
-		return _Arg;
-	}
-
 	internal static unsafe dk* ConstructAllocator(dk* d, dx* _Right)
 	{
 		return d;
-	}
-
-	internal static unsafe sbyte** Forward(sbyte** _Val)
-	{
-		return _Val;
 	}
 
 	internal static unsafe void DestroyPointer(dk* d, sbyte** _Ptr)

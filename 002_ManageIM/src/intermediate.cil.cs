@@ -87,12 +87,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bqv(std.nq* d, std._Container_proxy* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 8u);
+		Module1.DeallocateBytes(_Ptr, _Count, 8u);
 	}
 
 	internal static unsafe std._Container_proxy* bqw(std.nq* d, uint _Count)
 	{
-		return (std._Container_proxy*)Module1.ahj(_Count, 8u, true);
+		return (std._Container_proxy*)Module1.AllocateBytes(_Count, 8u, true);
 	}
 
 	internal static unsafe std._Container_proxy* bqx(std.nq* d, std._Container_proxy* _Val)
@@ -170,7 +170,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void bri(std.nr* d, std.ks* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 40u);
+		Module1.DeallocateBytes(_Ptr, _Count, 40u);
 	}
 
 	internal static unsafe std.kt* cwi(std.ku* d)
@@ -206,7 +206,7 @@ internal partial class Module1
 
 	internal static unsafe Json.OurReader.StructuredError* brn(std.kx* d, uint _Count)
 	{
-		return (Json.OurReader.StructuredError*)Module1.ahj(_Count, 32u, true);
+		return (Json.OurReader.StructuredError*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe Json.OurReader.StructuredError** cwk(std.kw* d)
@@ -231,12 +231,12 @@ internal partial class Module1
 
 	internal static unsafe Json.OurReader.ErrorInfo** bro(std.nt* d, uint _Count)
 	{
-		return (Json.OurReader.ErrorInfo**)Module1.ahj(_Count, 4u, true);
+		return (Json.OurReader.ErrorInfo**)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe void brp(std.nt* d, Json.OurReader.ErrorInfo** _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 4u);
+		Module1.DeallocateBytes(_Ptr, _Count, 4u);
 	}
 
 	/// <summary>
@@ -259,7 +259,7 @@ internal partial class Module1
 
 	internal static unsafe void brs(std.mx* d, Json.OurReader.ErrorInfo* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 40u);
+		Module1.DeallocateBytes(_Ptr, _Count, 40u);
 	}
 
 	/// <summary>
@@ -273,7 +273,7 @@ internal partial class Module1
 
 	internal static unsafe void bru(std.nu* d, Json.OurReader.StructuredError* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 32u);
+		Module1.DeallocateBytes(_Ptr, _Count, 32u);
 	}
 
 	internal static unsafe std.mz* brv(std.my* d)
@@ -288,7 +288,7 @@ internal partial class Module1
 
 	internal static unsafe Json.Reader.StructuredError* brx(std.lg* d, uint _Count)
 	{
-		return (Json.Reader.StructuredError*)Module1.ahj(_Count, 32u, true);
+		return (Json.Reader.StructuredError*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe Json.Reader.StructuredError** cws(std.lf* d)
@@ -331,12 +331,12 @@ internal partial class Module1
 
 	internal static unsafe Json.Reader.ErrorInfo** brz(std.nx* d, uint _Count)
 	{
-		return (Json.Reader.ErrorInfo**)Module1.ahj(_Count, 4u, true);
+		return (Json.Reader.ErrorInfo**)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe void bsa(std.nx* d, Json.Reader.ErrorInfo** _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 4u);
+		Module1.DeallocateBytes(_Ptr, _Count, 4u);
 	}
 
 	internal static unsafe uint bsb(std.lo* d, std._Nil A_0)
@@ -381,12 +381,12 @@ internal partial class Module1
 
 	internal static unsafe Json.Value*** bsh(std.nc* d, uint _Count)
 	{
-		return (Json.Value***)Module1.ahj(_Count, 4u, true);
+		return (Json.Value***)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe void bsi(std.ny* d, Json.Value*** _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 4u);
+		Module1.DeallocateBytes(_Ptr, _Count, 4u);
 	}
 
 	internal static unsafe std.mm* bsj(std.lt* d)
@@ -414,17 +414,17 @@ internal partial class Module1
 
 	internal static unsafe Json.Value** bso(std.nz* d, uint _Count)
 	{
-		return (Json.Value**)Module1.ahj(_Count, 4u, true);
+		return (Json.Value**)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe void bsp(std.nz* d, Json.Value** _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 4u);
+		Module1.DeallocateBytes(_Ptr, _Count, 4u);
 	}
 
 	internal static unsafe void bsq(std.nh* d, Json.Reader.ErrorInfo* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 40u);
+		Module1.DeallocateBytes(_Ptr, _Count, 40u);
 	}
 
 	/// <summary>
@@ -438,7 +438,7 @@ internal partial class Module1
 
 	internal static unsafe void bss(std.oa* d, Json.Reader.StructuredError* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 32u);
+		Module1.DeallocateBytes(_Ptr, _Count, 32u);
 	}
 
 	internal static unsafe std.ir* bog(std.ir* d, std.lu* _Pnode, std.lv* _Plist)
@@ -478,7 +478,7 @@ internal partial class Module1
 
 	internal static unsafe Json.PathArgument* bsw(std.mc* d, uint _Count)
 	{
-		return (Json.PathArgument*)Module1.ahj(_Count, 32u, true);
+		return (Json.PathArgument*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe Json.PathArgument** cxk(std.ma* d)
@@ -517,17 +517,17 @@ internal partial class Module1
 
 	internal static unsafe void bsz(std.od* d, Json.PathArgument* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 32u);
+		Module1.DeallocateBytes(_Ptr, _Count, 32u);
 	}
 
 	internal static unsafe Json.PathArgument** bta(std.oc* d, uint _Count)
 	{
-		return (Json.PathArgument**)Module1.ahj(_Count, 4u, true);
+		return (Json.PathArgument**)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe void btb(std.oc* d, Json.PathArgument** _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 4u);
+		Module1.DeallocateBytes(_Ptr, _Count, 4u);
 	}
 
 	/// <summary>
@@ -535,12 +535,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.bl* btc(std.nw* d, uint _Count)
 	{
-		return (std.bl*)Module1.ahj(_Count, 24u, true);
+		return (std.bl*)Module1.AllocateBytes(_Count, 24u, true);
 	}
 
 	internal static unsafe void btd(std.nw* d, std.bl* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 24u);
+		Module1.DeallocateBytes(_Ptr, _Count, 24u);
 	}
 
 	internal static unsafe std.di* bte(std.de* d)
@@ -601,7 +601,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void btl(std.dy* d, char* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 2u);
+		Module1.DeallocateBytes(_Ptr, _Count, 2u);
 	}
 
 	internal static unsafe std._Container_proxy* btm(std._Container_proxy* _Val)
@@ -614,12 +614,12 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std._Container_proxy* btn(std.of* d, uint _Count)
 	{
-		return (std._Container_proxy*)Module1.ahj(_Count, 8u, true);
+		return (std._Container_proxy*)Module1.AllocateBytes(_Count, 8u, true);
 	}
 
 	internal static unsafe void bto(std.of* d, std._Container_proxy* _Ptr, uint _Count)
 	{
-		Module1.ahk(_Ptr, _Count, 8u);
+		Module1.DeallocateBytes(_Ptr, _Count, 8u);
 	}
 
 	internal static unsafe std.ms* cxw(std.mr* d)
@@ -673,7 +673,7 @@ internal partial class Module1
 
 	internal static unsafe Json.OurReader.StructuredError* btx(std.nu* d, uint _Count)
 	{
-		return (Json.OurReader.StructuredError*)Module1.ahj(_Count, 32u, true);
+		return (Json.OurReader.StructuredError*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe std.mz* cza(std.my* d)
@@ -722,7 +722,7 @@ internal partial class Module1
 
 	internal static unsafe Json.Value*** buc(std.ny* d, uint _Count)
 	{
-		return (Json.Value***)Module1.ahj(_Count, 4u, true);
+		return (Json.Value***)Module1.AllocateBytes(_Count, 4u, true);
 	}
 
 	internal static unsafe uint bud(std.nd* d, std._Nil A_0)
@@ -737,7 +737,7 @@ internal partial class Module1
 
 	internal static unsafe Json.Reader.StructuredError* bue(std.oa* d, uint _Count)
 	{
-		return (Json.Reader.StructuredError*)Module1.ahj(_Count, 32u, true);
+		return (Json.Reader.StructuredError*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe std.mc* cyr(std.nm* d)
@@ -752,7 +752,7 @@ internal partial class Module1
 
 	internal static unsafe Json.PathArgument* bui(std.od* d, uint _Count)
 	{
-		return (Json.PathArgument*)Module1.ahj(_Count, 32u, true);
+		return (Json.PathArgument*)Module1.AllocateBytes(_Count, 32u, true);
 	}
 
 	internal static unsafe uint buj(std.oc* d)
@@ -775,7 +775,7 @@ internal partial class Module1
 
 	internal static unsafe char* bum(std.du* d, uint _Count)
 	{
-		return (char*)Module1.ahj(_Count, 2u, true);
+		return (char*)Module1.AllocateBytes(_Count, 2u, true);
 	}
 
 	internal static unsafe sbyte* bur(std.ks* _Pnode)
@@ -785,7 +785,7 @@ internal partial class Module1
 
 	internal static unsafe std.ks* bus(std.mt* d, uint _Count)
 	{
-		return (std.ks*)Module1.ahj(_Count, 40u, true);
+		return (std.ks*)Module1.AllocateBytes(_Count, 40u, true);
 	}
 
 	internal static unsafe uint but(std.mx* d)
@@ -834,7 +834,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe std.lu* buz(std.lw* d, uint _Count)
 	{
-		return (std.lu*)Module1.ahj(_Count, 48u, true);
+		return (std.lu*)Module1.AllocateBytes(_Count, 48u, true);
 	}
 
 	internal static unsafe uint bva(std.od* d)
@@ -849,12 +849,12 @@ internal partial class Module1
 
 	internal static unsafe char* bvc(std.dy* d, uint _Count)
 	{
-		return (char*)Module1.ahj(_Count, 2u, true);
+		return (char*)Module1.AllocateBytes(_Count, 2u, true);
 	}
 
 	internal static unsafe std.ks* bvd(std.nr* d, uint _Count)
 	{
-		return (std.ks*)Module1.ahj(_Count, 40u, true);
+		return (std.ks*)Module1.AllocateBytes(_Count, 40u, true);
 	}
 
 	internal static unsafe uint bve(std.nz* d)
@@ -864,7 +864,7 @@ internal partial class Module1
 
 	internal static unsafe std.lu* bvf(std.nl* d, uint _Count)
 	{
-		return (std.lu*)Module1.ahj(_Count, 48u, true);
+		return (std.lu*)Module1.AllocateBytes(_Count, 48u, true);
 	}
 
 	internal static unsafe uint bvg(std.dy* d)

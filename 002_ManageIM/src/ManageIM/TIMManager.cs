@@ -91,6 +91,16 @@ namespace ManageIM
         private SendWBDataDelegate       m_sendWBDataDelegate;
         private KickOfflineDelegate      m_kickOfflineDelegate;
 
+        /// 创建内部接口
+        public unsafe TIMManager()
+        {
+            // The slots are pointer-sized here, so the whole manager is zeroed, not only the 60
+            // bytes ConstructManager writes; releaseImpl frees it the way it is made.
+            m_impl = (TIMManagerImpl*)Module1.@new((uint)sizeof(TIMManagerImpl));
+            *m_impl = default(TIMManagerImpl);
+            Module1.ConstructManager(m_impl);
+        }
+
         /// 释放内部接口
         private unsafe void releaseImpl()
         {
@@ -270,6 +280,37 @@ namespace ManageIM
             }
         }
 
+        /// 登录
+        /// @param sdkAppID 应用id
+        /// @param accountType 账号类型
+        /// @param userID 用户id
+        /// @param userSig 用户签名
+        /// @param sink 登录回调接口
+        public unsafe void login(int sdkAppID, string accountType, string userID, string userSig, IMLoginCallback sink)
+        {
+            if ((((int)m_impl) != 0)
+                        && (sink != null))
+            {
+                m_loginCallback = sink;
+                LoginSuccessDelegate _onLoginSuccess = new LoginSuccessDelegate(this.onLoginSuccess);
+                m_loginSuccessDelegate = _onLoginSuccess;
+                m_impl->onLoginSuccess = Marshal.GetFunctionPointerForDelegate(_onLoginSuccess);
+                LoginErrorDelegate _onLoginError = new LoginErrorDelegate(this.onLoginError);
+                m_loginErrorDelegate = _onLoginError;
+                m_impl->onLoginError = Marshal.GetFunctionPointerForDelegate(_onLoginError);
+            }
+            if ((((int)m_impl) != 0))
+            {
+                IntPtr p0 = Marshal.StringToHGlobalAnsi(accountType);
+                IntPtr p1 = Marshal.StringToHGlobalAnsi(userID);
+                IntPtr p2 = Marshal.StringToHGlobalAnsi(userSig);
+                Module1.Login(m_impl, sdkAppID, (sbyte*)p0, (sbyte*)p1, (sbyte*)p2);
+                Marshal.FreeHGlobal(p0);
+                Marshal.FreeHGlobal(p1);
+                Marshal.FreeHGlobal(p2);
+            }
+        }
+
         /// 服务器下线
         public unsafe void logout()
         {
@@ -326,7 +367,7 @@ namespace ManageIM
         /// @param msg 内容
         public unsafe void sendC2CTextMsg(string dstUser, string msg)
         {
-            // Both strings are copied to unmanaged memory, passed to Module1.cqc, and then freed
+            // Both strings are copied to unmanaged memory, passed to Module1.SendC2CText, and then freed
             // in the same order they were allocated.
             if ((((int)m_impl) != 0))
             {
@@ -336,7 +377,7 @@ namespace ManageIM
                 sbyte* p2 = ((sbyte*)(((void*)tmp15)));
                 // The send result, if any, arrives later through onSendMsg, which forwards it to
                 // the handler set by setSendMsgCallBack.
-                Module1.cqc(m_impl, p1, p2);
+                Module1.SendC2CText(m_impl, p1, p2);
                 IntPtr tmp16 = new System.IntPtr((void*)p1);
                 Marshal.FreeHGlobal(tmp16);
                 IntPtr tmp17 = new System.IntPtr((void*)p2);
@@ -350,7 +391,7 @@ namespace ManageIM
         /// @param msgHead 消息头
         public unsafe void sendGroupTextMsg(string groupId, string msg, string msgHead)
         {
-            // Three unmanaged copies are made and all three are freed after Module1.cqd returns.
+            // Three unmanaged copies are made and all three are freed after Module1.SendGroupText returns.
             // The result is reported through onSendMsg.
             if ((((int)m_impl) != 0))
             {
@@ -360,7 +401,7 @@ namespace ManageIM
                 sbyte* p4 = ((sbyte*)(((void*)tmp19)));
                 IntPtr tmp20 = Marshal.StringToHGlobalAnsi(msgHead);
                 sbyte* p5 = ((sbyte*)(((void*)tmp20)));
-                Module1.cqd(m_impl, p3, p4, p5);
+                Module1.SendGroupText(m_impl, p3, p4, p5);
                 IntPtr tmp21 = new System.IntPtr((void*)p3);
                 Marshal.FreeHGlobal(tmp21);
                 IntPtr tmp22 = new System.IntPtr((void*)p4);
@@ -375,7 +416,7 @@ namespace ManageIM
         /// @param msg 内容
         public unsafe void sendC2CCustomMsg(string dstUser, string msg)
         {
-            // The flow matches sendC2CTextMsg but goes through Module1.cqe. The two copied strings
+            // The flow matches sendC2CTextMsg but goes through Module1.SendC2CCustom. The two copied strings
             // live only for the duration of that call.
             if ((((int)m_impl) != 0))
             {
@@ -383,7 +424,7 @@ namespace ManageIM
                 sbyte* p6 = ((sbyte*)(((void*)tmp24)));
                 IntPtr tmp25 = Marshal.StringToHGlobalAnsi(msg);
                 sbyte* p7 = ((sbyte*)(((void*)tmp25)));
-                Module1.cqe(m_impl, p6, p7);
+                Module1.SendC2CCustom(m_impl, p6, p7);
                 IntPtr tmp26 = new System.IntPtr((void*)p6);
                 Marshal.FreeHGlobal(tmp26);
                 IntPtr tmp27 = new System.IntPtr((void*)p7);
@@ -397,7 +438,7 @@ namespace ManageIM
         /// @param msgHead 消息头
         public unsafe void sendGroupCustomMsg(string groupId, string msg, string msgHead)
         {
-            // The flow matches sendGroupTextMsg but goes through Module1.cqf, with the same
+            // The flow matches sendGroupTextMsg but goes through Module1.SendGroupCustom, with the same
             // allocate, call, free sequence for each of the three strings.
             if ((((int)m_impl) != 0))
             {
@@ -407,7 +448,7 @@ namespace ManageIM
                 sbyte* p9 = ((sbyte*)(((void*)tmp29)));
                 IntPtr tmp30 = Marshal.StringToHGlobalAnsi(msgHead);
                 sbyte* p10 = ((sbyte*)(((void*)tmp30)));
-                Module1.cqf(m_impl, p8, p9, p10);
+                Module1.SendGroupCustom(m_impl, p8, p9, p10);
                 IntPtr tmp31 = new System.IntPtr((void*)p8);
                 Marshal.FreeHGlobal(tmp31);
                 IntPtr tmp32 = new System.IntPtr((void*)p9);
