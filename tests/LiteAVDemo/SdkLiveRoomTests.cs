@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using LiteAVDemo.SDK.LiveRoom;
 using LiteAVDemo.SDK.RTCRoom;
+using Backend.Tests.ManageIM;
 using ManageLiteAV;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -64,6 +65,19 @@ namespace Backend.Tests.LiteAVDemo
         }
     }
 
+    // A second IM user in its own process (one process is one IM user), logged in as userID.
+    public sealed class SdkPeer : Remote
+    {
+        public readonly string UserID;
+
+        public SdkPeer(string userID)
+        {
+            UserID = userID;
+            Do("login", userID);
+            Assert.Equal("0", Expect("login")[1]);
+        }
+    }
+
     // LiveRoom is one per process and so is the IM user: these run alone, one class after the other.
     [CollectionDefinition("SdkLiveRoom", DisableParallelization = true)]
     public class SdkLiveRoomCollection { }
@@ -98,9 +112,9 @@ namespace Backend.Tests.LiteAVDemo
         public SdkPeer Peer(string name, string joinRoom)
         {
             LiveAuthData a = Info(name);
-            var peer = new SdkPeer(a.sdkAppID, a.accountType, a.userID, a.userSig);
-            peer.Send("join", joinRoom);
-            Assert.Equal("0", peer.Expect("op")[3]);
+            var peer = new SdkPeer(a.userID);
+            peer.Do("join", joinRoom);
+            Assert.Equal("0", peer.Expect("opt")[3]);
             return peer;
         }
 
@@ -165,7 +179,7 @@ namespace Backend.Tests.LiteAVDemo
             Assert.Equal(host.Auth.userID, data.roomCreator);
             Assert.Equal(new[] { host.Auth.userID + ":Host" }, data.members.Select(m => m.userID + ":" + m.userName));
 
-            string[] join = bob.Expect("gcustom");
+            string[] join = bob.Expect("groupcustom");
             Assert.Equal(roomID, join[1]);
             Assert.Equal(host.Auth.userID, join[2]);
             JObject j = JObject.Parse(join[3]);
@@ -178,10 +192,10 @@ namespace Backend.Tests.LiteAVDemo
         public void LeaveRoomStopsThePushAndDestroysTheRoom()
         {
             Create();
-            string url = (string)BobGets("gcustom", 3)["playURL"];
+            string url = (string)BobGets("groupcustom", 3)["playURL"];
             room.leaveRoom();
-            Assert.Equal("pusher_quit", (string)BobGets("gcustom", 3)["cmd"]);
-            Assert.Equal(roomID, bob.Expect("gsystem")[1]);
+            Assert.Equal("pusher_quit", (string)BobGets("groupcustom", 3)["cmd"]);
+            Assert.Equal(roomID, bob.Expect("system")[1]);
             Assert.Equal(PlayEvent.PLAY_ERR_NET_DISCONNECT, ev.Play(url));
 
             var req = new LiveHttpRequest();
@@ -195,23 +209,23 @@ namespace Backend.Tests.LiteAVDemo
         public void LinkMicRequestsAndAnswers()
         {
             Create();
-            bob.Send("c2c", host.Auth.userID, Json("cmd", "linkmic_request", "roomID", roomID, "userName", "Bob", "userAvatar", "bob.png"));
+            bob.Do("c2ccustom", host.Auth.userID, Json("cmd", "linkmic_request", "roomID", roomID, "userName", "Bob", "userAvatar", "bob.png"));
             Assert.Equal(new object[] { "onRecvJoinPusherRequest", roomID, bob.UserID, "Bob", "bob.png" }, ev.Expect("onRecvJoinPusherRequest"));
 
             room.acceptJoinPusher(bob.UserID);
-            JObject accept = BobGets("c2c", 2);
+            JObject accept = BobGets("c2ccustom", 2);
             Assert.Equal("linkmic_accept", (string)accept["cmd"]);
             Assert.Equal(roomID, (string)accept["roomID"]);
             room.rejectJoinPusher(bob.UserID, "full");
-            JObject reject = BobGets("c2c", 2);
+            JObject reject = BobGets("c2ccustom", 2);
             Assert.Equal("linkmic_reject", (string)reject["cmd"]);
             Assert.Equal("full", (string)reject["msg"]);
 
-            bob.Send("c2c", host.Auth.userID, Json("cmd", "linkmic_accept", "roomID", roomID, "msg", "ok"));
+            bob.Do("c2ccustom", host.Auth.userID, Json("cmd", "linkmic_accept", "roomID", roomID, "msg", "ok"));
             Assert.Equal(new object[] { "onRecvAcceptJoinPusher", roomID, "ok" }, ev.Expect("onRecvAcceptJoinPusher"));
-            bob.Send("c2c", host.Auth.userID, Json("cmd", "linkmic_reject", "roomID", roomID, "msg", "no"));
+            bob.Do("c2ccustom", host.Auth.userID, Json("cmd", "linkmic_reject", "roomID", roomID, "msg", "no"));
             Assert.Equal(new object[] { "onRecvRejectJoinPusher", roomID, "no" }, ev.Expect("onRecvRejectJoinPusher"));
-            bob.Send("c2c", host.Auth.userID, Json("cmd", "linkmic_kickout", "roomID", roomID));
+            bob.Do("c2ccustom", host.Auth.userID, Json("cmd", "linkmic_kickout", "roomID", roomID));
             Assert.Equal(new object[] { "onRecvKickoutSubPusher", roomID }, ev.Expect("onRecvKickoutSubPusher"));
         }
 
@@ -224,7 +238,7 @@ namespace Backend.Tests.LiteAVDemo
             {
                 string live = "rtmp://127.0.0.1/live/" + Guid.NewGuid().ToString("N");
                 pusher.startPush(live);
-                bob.Send("gcustom", roomID, Json("cmd", "pusher_join", "userName", "Bob", "playURL", live));
+                bob.Do("groupcustom", roomID, Json("cmd", "pusher_join", "userName", "Bob", "playURL", live), "");
                 Assert.Equal(new object[] { "onPusherJoin", bob.UserID, "Bob" }, ev.Expect("onPusherJoin"));
                 RTCRoom.instance().addRemoteView(IntPtr.Zero, view, bob.UserID);
                 Assert.False(ev.Saw("onError"));
@@ -232,12 +246,12 @@ namespace Backend.Tests.LiteAVDemo
                 pusher.stopPush();
             }
 
-            bob.Send("gcustom", roomID, Json("cmd", "pusher_join", "userName", "Bob", "playURL", "rtmp://127.0.0.1/live/none"));
+            bob.Do("groupcustom", roomID, Json("cmd", "pusher_join", "userName", "Bob", "playURL", "rtmp://127.0.0.1/live/none"), "");
             ev.Expect("onPusherJoin");
             RTCRoom.instance().addRemoteView(IntPtr.Zero, view, bob.UserID);
             Assert.Equal(new object[] { "onError", LiveErrorCode.LIVEROOM_ERR_PLAY_FAILED, bob.UserID }, ev.Expect("onError"));
 
-            bob.Send("gcustom", roomID, Json("cmd", "pusher_quit", "userName", "Bob"));
+            bob.Do("groupcustom", roomID, Json("cmd", "pusher_quit", "userName", "Bob"), "");
             Assert.Equal(new object[] { "onPusherQuit", bob.UserID, "Bob" }, ev.Expect("onPusherQuit"));
         }
 
@@ -246,15 +260,15 @@ namespace Backend.Tests.LiteAVDemo
         {
             Create();
             room.sendRoomTextMsg("hello");
-            string[] text = bob.Expect("gtext");
+            string[] text = bob.Expect("group");
             Assert.Equal(new[] { roomID, host.Auth.userID, "hello" }, text.Skip(1).Take(3));
             JObject head = JObject.Parse(text[4]);
             Assert.Equal("Host", (string)head["userName"]);
             Assert.Equal("host.png", (string)head["userAvatar"]);
 
-            bob.Send("gtext", roomID, "hi there", Json("userName", "Bob", "userAvatar", "bob.png"));
+            bob.Do("group", roomID, "hi there", Json("userName", "Bob", "userAvatar", "bob.png"));
             Assert.Equal(new object[] { "onRecvRoomTextMsg", roomID, bob.UserID, "Bob", "bob.png", "hi there" }, ev.Expect("onRecvRoomTextMsg"));
-            bob.Send("gcustom", roomID, Json("cmd", "room_custom", "userName", "Bob", "userAvatar", "bob.png", "customCmd", "like", "msg", "3"));
+            bob.Do("groupcustom", roomID, Json("cmd", "room_custom", "userName", "Bob", "userAvatar", "bob.png", "customCmd", "like", "msg", "3"), "");
             Assert.Equal(new object[] { "onRecvRoomCustomMsg", roomID, bob.UserID, "Bob", "bob.png", "like", "3" }, ev.Expect("onRecvRoomCustomMsg"));
         }
 
@@ -278,13 +292,13 @@ namespace Backend.Tests.LiteAVDemo
             using (SdkPeer carol = host.Peer("carol", roomID))
             {
                 Assert.Equal(new[] { carol.UserID }, Audience(carol.UserID));
-                carol.Send("gcustom", roomID, Json("cmd", "pusher_join", "userName", "Carol", "playURL", "rtmp://127.0.0.1/live/c"));
+                carol.Do("groupcustom", roomID, Json("cmd", "pusher_join", "userName", "Carol", "playURL", "rtmp://127.0.0.1/live/c"), "");
                 ev.Expect("onPusherJoin");
                 Assert.Empty(Audience(null));
-                carol.Send("gcustom", roomID, Json("cmd", "pusher_quit", "userName", "Carol"));
+                carol.Do("groupcustom", roomID, Json("cmd", "pusher_quit", "userName", "Carol"), "");
                 ev.Expect("onPusherQuit");
                 Assert.Equal(new[] { carol.UserID }, Audience(carol.UserID));
-                carol.Send("quit", roomID);
+                carol.Do("quit", roomID);
                 Assert.Empty(Audience(null));
             }
         }
@@ -293,7 +307,7 @@ namespace Backend.Tests.LiteAVDemo
         public void DeletedGroupClosesTheRoomAndFailedSendsAreErrors()
         {
             Create();
-            bob.Send("delete", roomID);
+            bob.Do("delete", roomID);
             Assert.Equal(new object[] { "onRoomClosed", roomID }, ev.Expect("onRoomClosed"));
             room.sendRoomTextMsg("anyone?");
             Assert.Equal(new object[] { "onError", LiveErrorCode.LIVEROOM_ERR_IM_FAILED, host.Auth.userID }, ev.Expect("onError"));
@@ -321,7 +335,7 @@ namespace Backend.Tests.LiteAVDemo
                 LiveRoom.instance().logout();
 
                 Assert.Equal(LiveResult.ERR_SUCC, SdkRoomService.Wait<LiveResult>(done => LiveRoom.instance().login(service.Url, auth, done)).ec);
-                using (new SdkPeer(auth.sdkAppID, auth.accountType, auth.userID, auth.userSig))   // the same user logs in elsewhere
+                using (new SdkPeer(auth.userID))   // the same user logs in elsewhere
                     ev.Expect("onTIMKickOffline");
                 LiveRoom.instance().logout();
                 string answer = new global::LiteAVDemo.Common.HttpClient().Post($"{service.Url}/logout?userID={auth.userID}&token={auth.token}", null, 5000);

@@ -31,6 +31,17 @@ namespace Backend.Tests.ManageIM
             Assert.True(Events.TryTake(out string e, 10000), "no callback within 10 s");
             return e;
         }
+
+        /// <summary>The fields of the next callback of this kind, skipping others.</summary>
+        public string[] Expect(string kind)
+        {
+            while (true)
+            {
+                string[] fields = Next().Split(' ').Select(Uri.UnescapeDataString).ToArray();
+                if (fields[0] == kind)
+                    return fields;
+            }
+        }
     }
 
     public class ImUser : User, IMLoginCallback, IMSendMsgCallback, IMSendWBDataCallback, IMRecvMsgCallback, IMRecvWBDataCallback, IMGroupOptCallBack, IMGroupChangeCallback, IMKickOfflineCallBack
