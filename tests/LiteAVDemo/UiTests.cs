@@ -304,10 +304,11 @@ namespace Backend.Tests.LiteAVDemo
             Peer peer = NewPeer("pusher", RoomID());
             peer.Send("join");
             FlowLayoutPanel views = Find<FlowLayoutPanel>(live, "flowPanel_Camera");
+            ListBox pushers = Find<ListBox>(live, "list_pusher");
             peer.Send("push");
-            Assert.True(Pump(() => views.Controls.Count == 1));
+            Assert.True(Pump(() => views.Controls.Count == 1 && pushers.Items.Contains(peer.userID)));
             peer.Send("unpush");
-            Assert.True(Pump(() => views.Controls.Count == 0));
+            Assert.True(Pump(() => views.Controls.Count == 0 && !pushers.Items.Contains(peer.userID)));
             ToastForm toast = Application.OpenForms.OfType<ToastForm>().Single(f => f.Visible);
             Assert.Equal(peer.userID + "退出连麦", Find<Label>(toast, "label_msg").Text);
         }
