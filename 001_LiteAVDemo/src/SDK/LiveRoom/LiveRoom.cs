@@ -422,7 +422,7 @@ namespace LiteAVDemo.SDK.LiveRoom
                         mPushers.Add(new Pusher { userID = userID, userName = member.userName, playURL = (string)j["playURL"] });
                     }
                     Notify(cb => cb.onPusherJoin(member));
-                    Notify(cb => cb.onUpdateRoomData(new LiveResult(LiveResult.ERR_SUCC, ""), roomData()));
+                    Notify(cb => cb.onUpdateRoomData(new LiveResult(LiveErrorCode.LIVEROOM_SUCCESS, ""), roomData()));
                     break;
                 case Msg.PusherQuit:
                     lock (mLock)
