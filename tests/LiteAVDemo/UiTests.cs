@@ -363,6 +363,9 @@ namespace Backend.Tests.LiteAVDemo
             second.Send("push");
             Pump(() => false, 1000);
             Assert.Equal(first.userID, Field<string>(panel, "mRemoteID"));
+            second.Send("unpush");
+            Assert.False(Pump(() => tip.Visible, 1000));
+            Assert.Equal(first.userID, Field<string>(panel, "mRemoteID"));
             first.Send("unpush");
             Assert.True(Pump(() => tip.Visible));
         }

@@ -40,6 +40,11 @@ namespace LiteAVDemo.CourtCS
 
         public void onPusherQuit(RoomMemberData member)
         {
+            // An ignored participant has no view here; only the shown one frees the main view.
+            if(member.userID != mRemoteID)
+            {
+                return;
+            }
             RTCRoom.instance().removeRemoteView(member.userID);
             panel_tip.Visible = true;
 
