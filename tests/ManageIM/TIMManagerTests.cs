@@ -46,6 +46,7 @@ namespace Backend.Tests.ManageIM
             user.Do("c2c", "nobody", "hi");
             Assert.Equal(Line("send", 2, "not logged in"), user.Next());
             user.Im.Dispose();
+            user.SetSinks();
             user.Do("c2c", "nobody", "hi");
             user.Do("login", a);
             Assert.Empty(user.Events);

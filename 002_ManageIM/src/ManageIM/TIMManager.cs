@@ -159,14 +159,17 @@ namespace ManageIM
             }
             else
             {
-                // A null sink, or a zero m_impl, clears the handler and writes IntPtr.Zero into
-                // all five receive slots together.
+                // A null sink, or a zero m_impl, clears the handler; while m_impl is nonzero,
+                // IntPtr.Zero is written into all five receive slots together.
                 m_recvMsgCallback = null;
-                m_impl->onRecvC2CTextMsg = IntPtr.Zero;
-                m_impl->onRecvGroupTextMsg = IntPtr.Zero;
-                m_impl->onRecvC2CCustomMsg = IntPtr.Zero;
-                m_impl->onRecvGroupCustomMsg = IntPtr.Zero;
-                m_impl->onRecvGroupSystemMsg = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                {
+                    m_impl->onRecvC2CTextMsg = IntPtr.Zero;
+                    m_impl->onRecvGroupTextMsg = IntPtr.Zero;
+                    m_impl->onRecvC2CCustomMsg = IntPtr.Zero;
+                    m_impl->onRecvGroupCustomMsg = IntPtr.Zero;
+                    m_impl->onRecvGroupSystemMsg = IntPtr.Zero;
+                }
             }
         }
 
@@ -188,7 +191,8 @@ namespace ManageIM
             else
             {
                 m_groupChangeCallback = null;
-                m_impl->onGroupChangeMessage = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                    m_impl->onGroupChangeMessage = IntPtr.Zero;
             }
         }
 
@@ -210,7 +214,8 @@ namespace ManageIM
             else
             {
                 m_recvWBDataCallback = null;
-                m_impl->onRecvWhiteBoardData = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                    m_impl->onRecvWhiteBoardData = IntPtr.Zero;
             }
         }
 
@@ -232,7 +237,8 @@ namespace ManageIM
             else
             {
                 m_sendMsgCallback = null;
-                m_impl->onSendMsg = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                    m_impl->onSendMsg = IntPtr.Zero;
             }
         }
 
@@ -254,7 +260,8 @@ namespace ManageIM
             else
             {
                 m_sendWBDataCallback = null;
-                m_impl->onSendWBData = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                    m_impl->onSendWBData = IntPtr.Zero;
             }
         }
 
@@ -276,7 +283,8 @@ namespace ManageIM
             else
             {
                 m_kickOfflineCallBack = null;
-                m_impl->onKickOffline = IntPtr.Zero;
+                if ((((int)m_impl) != 0))
+                    m_impl->onKickOffline = IntPtr.Zero;
             }
         }
 
@@ -371,9 +379,9 @@ namespace ManageIM
             // in the same order they were allocated.
             if ((((int)m_impl) != 0))
             {
-                IntPtr tmp14 = Marshal.StringToHGlobalAnsi(dstUser);
+                IntPtr tmp14 = StringToHGlobalUTF8(dstUser);
                 sbyte* p1 = ((sbyte*)(((void*)tmp14)));
-                IntPtr tmp15 = Marshal.StringToHGlobalAnsi(msg);
+                IntPtr tmp15 = StringToHGlobalUTF8(msg);
                 sbyte* p2 = ((sbyte*)(((void*)tmp15)));
                 // The send result, if any, arrives later through onSendMsg, which forwards it to
                 // the handler set by setSendMsgCallBack.
@@ -395,11 +403,11 @@ namespace ManageIM
             // The result is reported through onSendMsg.
             if ((((int)m_impl) != 0))
             {
-                IntPtr tmp18 = Marshal.StringToHGlobalAnsi(groupId);
+                IntPtr tmp18 = StringToHGlobalUTF8(groupId);
                 sbyte* p3 = ((sbyte*)(((void*)tmp18)));
-                IntPtr tmp19 = Marshal.StringToHGlobalAnsi(msg);
+                IntPtr tmp19 = StringToHGlobalUTF8(msg);
                 sbyte* p4 = ((sbyte*)(((void*)tmp19)));
-                IntPtr tmp20 = Marshal.StringToHGlobalAnsi(msgHead);
+                IntPtr tmp20 = StringToHGlobalUTF8(msgHead);
                 sbyte* p5 = ((sbyte*)(((void*)tmp20)));
                 Module1.SendGroupText(m_impl, p3, p4, p5);
                 IntPtr tmp21 = new System.IntPtr((void*)p3);
@@ -420,9 +428,9 @@ namespace ManageIM
             // live only for the duration of that call.
             if ((((int)m_impl) != 0))
             {
-                IntPtr tmp24 = Marshal.StringToHGlobalAnsi(dstUser);
+                IntPtr tmp24 = StringToHGlobalUTF8(dstUser);
                 sbyte* p6 = ((sbyte*)(((void*)tmp24)));
-                IntPtr tmp25 = Marshal.StringToHGlobalAnsi(msg);
+                IntPtr tmp25 = StringToHGlobalUTF8(msg);
                 sbyte* p7 = ((sbyte*)(((void*)tmp25)));
                 Module1.SendC2CCustom(m_impl, p6, p7);
                 IntPtr tmp26 = new System.IntPtr((void*)p6);
@@ -442,11 +450,11 @@ namespace ManageIM
             // allocate, call, free sequence for each of the three strings.
             if ((((int)m_impl) != 0))
             {
-                IntPtr tmp28 = Marshal.StringToHGlobalAnsi(groupId);
+                IntPtr tmp28 = StringToHGlobalUTF8(groupId);
                 sbyte* p8 = ((sbyte*)(((void*)tmp28)));
-                IntPtr tmp29 = Marshal.StringToHGlobalAnsi(msg);
+                IntPtr tmp29 = StringToHGlobalUTF8(msg);
                 sbyte* p9 = ((sbyte*)(((void*)tmp29)));
-                IntPtr tmp30 = Marshal.StringToHGlobalAnsi(msgHead);
+                IntPtr tmp30 = StringToHGlobalUTF8(msgHead);
                 sbyte* p10 = ((sbyte*)(((void*)tmp30)));
                 Module1.SendGroupCustom(m_impl, p8, p9, p10);
                 IntPtr tmp31 = new System.IntPtr((void*)p8);
@@ -464,13 +472,13 @@ namespace ManageIM
         /// @param length 内容长度
         public unsafe void sendWhiteBoardData(string groupId, string data, uint length)
         {
-            // data is copied as an ANSI NUL-terminated string, and length is passed through
+            // data is copied as a UTF-8 NUL-terminated string, and length is passed through
             // exactly as given. This method does not derive length from data.
             if ((((int)m_impl) != 0))
             {
-                IntPtr tmp34 = Marshal.StringToHGlobalAnsi(groupId);
+                IntPtr tmp34 = StringToHGlobalUTF8(groupId);
                 sbyte* p11 = ((sbyte*)(((void*)tmp34)));
-                IntPtr tmp35 = Marshal.StringToHGlobalAnsi(data);
+                IntPtr tmp35 = StringToHGlobalUTF8(data);
                 sbyte* p12 = ((sbyte*)(((void*)tmp35)));
                 // The result comes back through onSendWBData, not onSendMsg.
                 Module1.cqg(m_impl, p11, p12, length);
@@ -479,6 +487,19 @@ namespace ManageIM
                 IntPtr tmp37 = new System.IntPtr((void*)p12);
                 Marshal.FreeHGlobal(tmp37);
             }
+        }
+
+        /// Copies s to unmanaged memory as NUL-terminated UTF-8, the encoding the native side uses
+        /// (the callbacks below decode UTF-8 too); a null s gives a zero pointer. Free it with
+        /// Marshal.FreeHGlobal.
+        private static IntPtr StringToHGlobalUTF8(string s)
+        {
+            if (s == null)
+                return IntPtr.Zero;
+            byte[] bytes = Encoding.UTF8.GetBytes(s + "\0");
+            IntPtr p = Marshal.AllocHGlobal(bytes.Length);
+            Marshal.Copy(bytes, 0, p, bytes.Length);
+            return p;
         }
 
         /// <summary>
