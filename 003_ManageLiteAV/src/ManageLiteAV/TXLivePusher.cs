@@ -64,7 +64,7 @@ namespace ManageLiteAV
                 strAddrs[i] = Marshal.AllocHGlobal((int)512);
             }
             // The second call may report fewer devices than the first; the result array is sized
-            // from this second count. Buffers past that count are not freed in the loop below.
+            // from this second count, and the buffers past it are freed after the loop below.
             num = (int)NativeMethods._NET_EnumVideoCaptureDevices(strAddrs, (uint)num);
             string[] strs = new string[num];
             for (int i = 0; i < num; i++)
@@ -74,6 +74,8 @@ namespace ManageLiteAV
                 strs[i] = Marshal.PtrToStringUni(strAddrs[i]);
                 Marshal.FreeHGlobal(strAddrs[i]);
             }
+            for (int i = num; i < strAddrs.Length; i++)
+                Marshal.FreeHGlobal(strAddrs[i]);
             return strs;
         }
         /// <summary>
