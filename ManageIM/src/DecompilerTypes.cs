@@ -1,5 +1,4 @@
 // Helper types the decompiler names. Each is a plain struct with only what the code uses.
-global using b = CrtImplementationDetails;
 
 namespace Json
 {

@@ -1048,22 +1048,22 @@ internal partial class Module1
     /// </summary>
     internal static void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException)
     {
-        throw new b.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new CrtImplementationDetails.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
     internal static void ThrowModuleLoadException(string errorMessage)
     {
-        throw new b.ModuleLoadException(errorMessage);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage);
     }
     internal static void ThrowModuleLoadException(string errorMessage, System.Exception innerException)
     {
-        throw new b.ModuleLoadException(errorMessage, innerException);
+        throw new CrtImplementationDetails.ModuleLoadException(errorMessage, innerException);
     }
     /// <summary>
     /// The handler is queued to run when the module is unloaded.
     /// </summary>
     internal static void RegisterModuleUninitializer(System.EventHandler handler)
     {
-        b.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        CrtImplementationDetails.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
     [System.Security.SecuritySafeCritical]
     internal static unsafe System.Guid FromGUID(_GUID* guid)
@@ -1120,6 +1120,6 @@ internal partial class Module1
     }
     internal static void ResetProgress()
     {
-        agd = b.Progress.NotStarted;
+        agd = CrtImplementationDetails.Progress.NotStarted;
     }
 }

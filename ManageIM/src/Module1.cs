@@ -23,19 +23,19 @@ internal partial class Module1
     /// Native code can then hold a pointer to it without the garbage collector moving it.
     /// </summary>
     [field: FixedAddressValueType]
-    internal static b.Progress afr;
+    internal static CrtImplementationDetails.Progress afr;
     [field: FixedAddressValueType]
     internal static int aft;
     [field: FixedAddressValueType]
-    internal static b.Progress afu;
+    internal static CrtImplementationDetails.Progress afu;
     [field: FixedAddressValueType]
     internal static int afz;
     [field: FixedAddressValueType]
-    internal static b.Progress aga;
+    internal static CrtImplementationDetails.Progress aga;
     [field: FixedAddressValueType]
     internal static bool agc;
     [field: FixedAddressValueType]
-    internal static b.Progress agd;
+    internal static CrtImplementationDetails.Progress agd;
     /// <summary>
     /// U1 marshals the result as a one-byte C++ bool. Without it the default four-byte BOOL would
     /// read three bytes of garbage along with the real value.
