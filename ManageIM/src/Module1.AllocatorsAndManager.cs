@@ -859,7 +859,7 @@ internal partial class Module1
         textElem = CreateMsgTextElem();
         SetContent(textElem, msg);
         AddElem(message, textElem);
-        cqk(self, TIMConversationType.kCnvC2C, dstUser, message);
+        SendMessage(self, TIMConversationType.kCnvC2C, dstUser, message);
         DestroyElem(textElem);
         DestroyTIMMessage(message);
     }
@@ -892,7 +892,7 @@ internal partial class Module1
         }
         SetContent(textElem, msg);
         AddElem(message, textElem);
-        cqk(self, TIMConversationType.kCnvGroup, groupId, message);
+        SendMessage(self, TIMConversationType.kCnvGroup, groupId, message);
         DestroyElem(textElem);
         DestroyTIMMessage(message);
         // headElem is destroyed only when it was created. This check must match the one above, or
@@ -924,7 +924,7 @@ internal partial class Module1
         int length = (int)((nint)cursor - (nint)msg);
         SetCustomElemData(customElem, msg, (uint)length);
         AddElem(message, customElem);
-        cqk(self, TIMConversationType.kCnvC2C, dstUser, message);
+        SendMessage(self, TIMConversationType.kCnvC2C, dstUser, message);
         DestroyElem(customElem);
         DestroyTIMMessage(message);
     }
@@ -966,7 +966,7 @@ internal partial class Module1
         bodyLength = (int)((nint)msgCursor - (nint)msg);
         SetCustomElemData(bodyElem, msg, (uint)bodyLength);
         AddElem(message, bodyElem);
-        cqk(self, TIMConversationType.kCnvGroup, groupId, message);
+        SendMessage(self, TIMConversationType.kCnvGroup, groupId, message);
         DestroyElem(bodyElem);
         DestroyTIMMessage(message);
         if (msgHead != null)

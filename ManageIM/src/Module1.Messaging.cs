@@ -75,7 +75,7 @@ internal partial class Module1
     /// <summary>
     /// Logs out; OnLogoutSuccess and OnLogoutError both tear the SDK down.
     /// </summary>
-    internal static unsafe void cpv(TIMManagerImpl* self)
+    internal static unsafe void Logout(TIMManagerImpl* self)
     {
         _TIMCallBack_c* cb = (_TIMCallBack_c*)LogoutCallBack;
         if (cb == null)
@@ -94,7 +94,7 @@ internal partial class Module1
     /// Joins, quits or deletes a group (opType 0, 1, 2); the result goes to onGroupOptSuccess or
     /// onGroupOptError with the op type and group.
     /// </summary>
-    internal static unsafe void cqa(TIMManagerImpl* self, int opType, sbyte* groupId)
+    internal static unsafe void OpGroup(TIMManagerImpl* self, int opType, sbyte* groupId)
     {
         TIMOpCallBack* op = NewOpCallBack(self, GroupOptSuccessCallBack, GroupOptErrorCallBack, opType, groupId);
         if (opType == 0)
@@ -114,7 +114,7 @@ internal partial class Module1
     /// <summary>
     /// Sends a built message to a C2C or group conversation; the result goes to onSendMsg.
     /// </summary>
-    internal static unsafe void cqk(TIMManagerImpl* self, TIMConversationType type, sbyte* peer, void* message)
+    internal static unsafe void SendMessage(TIMManagerImpl* self, TIMConversationType type, sbyte* peer, void* message)
     {
         void* conversation = CreateConversation();
         TIMGetConversation(conversation, type, peer);
@@ -126,7 +126,7 @@ internal partial class Module1
     /// Sends whiteboard bytes to a group as a custom element marked as whiteboard data; the result
     /// goes to onSendWBData.
     /// </summary>
-    internal static unsafe void cqg(TIMManagerImpl* self, sbyte* groupId, sbyte* data, uint length)
+    internal static unsafe void SendWhiteBoardData(TIMManagerImpl* self, sbyte* groupId, sbyte* data, uint length)
     {
         void* message = CreateTIMMessage();
         void* elem = CreateCustomElemHandle();

@@ -322,11 +322,11 @@ namespace ManageIM
         /// 服务器下线
         public unsafe void logout()
         {
-            // m_impl is passed to Module1.cpv only while it is nonzero. Registered handlers and
+            // m_impl is passed to Module1.Logout only while it is nonzero. Registered handlers and
             // slots are left as they are.
             if ((((int)m_impl) != 0))
             {
-                Module1.cpv(m_impl);
+                Module1.Logout(m_impl);
             }
         }
 
@@ -362,9 +362,9 @@ namespace ManageIM
                 sbyte* p0 = ((sbyte*)(((void*)tmp12)));
                 // The enum is passed as its underlying int, so the native side receives the
                 // numeric value of opType.
-                Module1.cqa(m_impl, ((int)opType), p0);
+                Module1.OpGroup(m_impl, ((int)opType), p0);
                 IntPtr tmp13 = new System.IntPtr((void*)p0);
-                // The copy is freed right after Module1.cqa returns. The native side may use the
+                // The copy is freed right after Module1.OpGroup returns. The native side may use the
                 // pointer only during that call.
                 Marshal.FreeHGlobal(tmp13);
             }
@@ -481,7 +481,7 @@ namespace ManageIM
                 IntPtr tmp35 = StringToHGlobalUTF8(data);
                 sbyte* p12 = ((sbyte*)(((void*)tmp35)));
                 // The result comes back through onSendWBData, not onSendMsg.
-                Module1.cqg(m_impl, p11, p12, length);
+                Module1.SendWhiteBoardData(m_impl, p11, p12, length);
                 IntPtr tmp36 = new System.IntPtr((void*)p11);
                 Marshal.FreeHGlobal(tmp36);
                 IntPtr tmp37 = new System.IntPtr((void*)p12);
