@@ -1104,22 +1104,22 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool NeedsUninitialization()
     {
-        return afv;
+        return UninitializationNeeded;
     }
     internal static void ResetModuleCounter()
     {
-        afz = 0;
+        ModuleCounter = 0;
     }
     internal static void ResetAppDomainCounter()
     {
-        aft = 0;
+        AppDomainCounter = 0;
     }
     internal static void ResetInitializedFlag()
     {
-        agc = false;
+        Initialized = false;
     }
     internal static void ResetProgress()
     {
-        agd = CrtImplementationDetails.Progress.NotStarted;
+        InitializationProgress = CrtImplementationDetails.Progress.NotStarted;
     }
 }

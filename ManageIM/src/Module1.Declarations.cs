@@ -7,7 +7,7 @@ internal partial class Module1
     // Native helpers the other files call that no job reaches.
     internal static int __scrt_native_dllmain_reason;
     internal static int __scrt_current_native_startup_state;
-    internal static bool afv;
+    internal static bool UninitializationNeeded;
     internal static bool afx;
     internal static bool age;
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]

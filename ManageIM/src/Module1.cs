@@ -25,17 +25,17 @@ internal partial class Module1
     [field: FixedAddressValueType]
     internal static CrtImplementationDetails.Progress afr;
     [field: FixedAddressValueType]
-    internal static int aft;
+    internal static int AppDomainCounter;
     [field: FixedAddressValueType]
     internal static CrtImplementationDetails.Progress afu;
     [field: FixedAddressValueType]
-    internal static int afz;
+    internal static int ModuleCounter;
     [field: FixedAddressValueType]
     internal static CrtImplementationDetails.Progress aga;
     [field: FixedAddressValueType]
-    internal static bool agc;
+    internal static bool Initialized;
     [field: FixedAddressValueType]
-    internal static CrtImplementationDetails.Progress agd;
+    internal static CrtImplementationDetails.Progress InitializationProgress;
     /// <summary>
     /// U1 marshals the result as a one-byte C++ bool. Without it the default four-byte BOOL would
     /// read three bytes of garbage along with the real value.
