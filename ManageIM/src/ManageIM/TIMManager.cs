@@ -106,7 +106,7 @@ namespace ManageIM
         {
             // A zero pointer means the native object was never set or has already been released,
             // so repeated calls free nothing twice.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
                 // The native object is freed through Module1.delete. Afterwards, any function
                 // pointers stored in its slots are gone with it.
@@ -124,8 +124,7 @@ namespace ManageIM
             // One handler serves five native slots: C2C text, group text, C2C custom, group custom
             // and group system messages. All five are installed together, so a single sink
             // receives every incoming message kind.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 // The handler is stored first, so it is already in place when any of the five
                 // private methods is first invoked.
@@ -138,31 +137,26 @@ namespace ManageIM
                 // GetFunctionPointerForDelegate yields a pointer that stays callable only as long
                 // as the delegate stays reachable, which is why every one of the five delegates
                 // gets its own field.
-                IntPtr tmp0 = Marshal.GetFunctionPointerForDelegate(_onRecvC2CTextMsg);
-                m_impl->onRecvC2CTextMsg = tmp0;
+                m_impl->onRecvC2CTextMsg = Marshal.GetFunctionPointerForDelegate(_onRecvC2CTextMsg);
                 RecvGroupTextMsgDelegate _onRecvGroupTextMsg = new RecvGroupTextMsgDelegate(this.onRecvGroupTextMsg);
                 m_recvGroupTextMsgDelegate = _onRecvGroupTextMsg;
-                IntPtr tmp1 = Marshal.GetFunctionPointerForDelegate(_onRecvGroupTextMsg);
-                m_impl->onRecvGroupTextMsg = tmp1;
+                m_impl->onRecvGroupTextMsg = Marshal.GetFunctionPointerForDelegate(_onRecvGroupTextMsg);
                 RecvC2CCustomMsgDelegate _onRecvC2CCustomMsg = new RecvC2CCustomMsgDelegate(this.onRecvC2CCustomMsg);
                 m_recvC2CCustomMsgDelegate = _onRecvC2CCustomMsg;
-                IntPtr tmp2 = Marshal.GetFunctionPointerForDelegate(_onRecvC2CCustomMsg);
-                m_impl->onRecvC2CCustomMsg = tmp2;
+                m_impl->onRecvC2CCustomMsg = Marshal.GetFunctionPointerForDelegate(_onRecvC2CCustomMsg);
                 RecvGroupCustomMsgDelegate _onRecvGroupCustomMsg = new RecvGroupCustomMsgDelegate(this.onRecvGroupCustomMsg);
                 m_recvGroupCustomMsgDelegate = _onRecvGroupCustomMsg;
-                IntPtr tmp3 = Marshal.GetFunctionPointerForDelegate(_onRecvGroupCustomMsg);
-                m_impl->onRecvGroupCustomMsg = tmp3;
+                m_impl->onRecvGroupCustomMsg = Marshal.GetFunctionPointerForDelegate(_onRecvGroupCustomMsg);
                 RecvGroupSystemMsgDelegate _onRecvGroupSystemMsg = new RecvGroupSystemMsgDelegate(this.onRecvGroupSystemMsg);
                 m_recvGroupSystemMsgDelegate = _onRecvGroupSystemMsg;
-                IntPtr tmp4 = Marshal.GetFunctionPointerForDelegate(_onRecvGroupSystemMsg);
-                m_impl->onRecvGroupSystemMsg = tmp4;
+                m_impl->onRecvGroupSystemMsg = Marshal.GetFunctionPointerForDelegate(_onRecvGroupSystemMsg);
             }
             else
             {
                 // A null sink, or a zero m_impl, clears the handler; while m_impl is nonzero,
                 // IntPtr.Zero is written into all five receive slots together.
                 m_recvMsgCallback = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                 {
                     m_impl->onRecvC2CTextMsg = IntPtr.Zero;
                     m_impl->onRecvGroupTextMsg = IntPtr.Zero;
@@ -179,19 +173,17 @@ namespace ManageIM
         {
             // The pattern is the same as in setRecvMsgCallBack, but for one slot. A null sink
             // clears both the handler and the native onGroupChangeMessage slot.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_groupChangeCallback = sink;
-                GroupChangeMessageDelegate tmp_onGroupChangeMessage = new GroupChangeMessageDelegate(this.onGroupChangeMessage);
-                m_groupChangeMessageDelegate = tmp_onGroupChangeMessage;
-                IntPtr tmp5 = Marshal.GetFunctionPointerForDelegate(tmp_onGroupChangeMessage);
-                m_impl->onGroupChangeMessage = tmp5;
+                GroupChangeMessageDelegate _onGroupChangeMessage = new GroupChangeMessageDelegate(this.onGroupChangeMessage);
+                m_groupChangeMessageDelegate = _onGroupChangeMessage;
+                m_impl->onGroupChangeMessage = Marshal.GetFunctionPointerForDelegate(_onGroupChangeMessage);
             }
             else
             {
                 m_groupChangeCallback = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                     m_impl->onGroupChangeMessage = IntPtr.Zero;
             }
         }
@@ -202,19 +194,17 @@ namespace ManageIM
         {
             // A non-null sink installs onRecvWhiteBoardData. A null sink zeroes the slot and drops
             // the stored handler.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_recvWBDataCallback = sink;
                 RecvWhiteBoardDataDelegate _onRecvWhiteBoardData = new RecvWhiteBoardDataDelegate(this.onRecvWhiteBoardData);
                 m_recvWhiteBoardDataDelegate = _onRecvWhiteBoardData;
-                IntPtr tmp6 = Marshal.GetFunctionPointerForDelegate(_onRecvWhiteBoardData);
-                m_impl->onRecvWhiteBoardData = tmp6;
+                m_impl->onRecvWhiteBoardData = Marshal.GetFunctionPointerForDelegate(_onRecvWhiteBoardData);
             }
             else
             {
                 m_recvWBDataCallback = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                     m_impl->onRecvWhiteBoardData = IntPtr.Zero;
             }
         }
@@ -225,19 +215,17 @@ namespace ManageIM
         {
             // Send results for text and custom messages, both C2C and group, all come back through
             // the one onSendMsg slot installed here.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_sendMsgCallback = sink;
                 SendMsgDelegate _onSendMsg = new SendMsgDelegate(this.onSendMsg);
                 m_sendMsgDelegate = _onSendMsg;
-                IntPtr tmp7 = Marshal.GetFunctionPointerForDelegate(_onSendMsg);
-                m_impl->onSendMsg = tmp7;
+                m_impl->onSendMsg = Marshal.GetFunctionPointerForDelegate(_onSendMsg);
             }
             else
             {
                 m_sendMsgCallback = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                     m_impl->onSendMsg = IntPtr.Zero;
             }
         }
@@ -248,19 +236,17 @@ namespace ManageIM
         {
             // Whiteboard send results have their own slot and handler, separate from message send
             // results.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_sendWBDataCallback = sink;
                 SendWBDataDelegate _onSendWBData = new SendWBDataDelegate(this.onSendWBData);
                 m_sendWBDataDelegate = _onSendWBData;
-                IntPtr tmp8 = Marshal.GetFunctionPointerForDelegate(_onSendWBData);
-                m_impl->onSendWBData = tmp8;
+                m_impl->onSendWBData = Marshal.GetFunctionPointerForDelegate(_onSendWBData);
             }
             else
             {
                 m_sendWBDataCallback = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                     m_impl->onSendWBData = IntPtr.Zero;
             }
         }
@@ -271,19 +257,17 @@ namespace ManageIM
         {
             // A null sink clears the handler and zeroes the onKickOffline slot. A non-null sink
             // roots a fresh delegate before its pointer is written.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_kickOfflineCallBack = sink;
                 KickOfflineDelegate _onKickOffline = new KickOfflineDelegate(this.onKickOffline);
                 m_kickOfflineDelegate = _onKickOffline;
-                IntPtr tmp9 = Marshal.GetFunctionPointerForDelegate(_onKickOffline);
-                m_impl->onKickOffline = tmp9;
+                m_impl->onKickOffline = Marshal.GetFunctionPointerForDelegate(_onKickOffline);
             }
             else
             {
                 m_kickOfflineCallBack = null;
-                if ((((int)m_impl) != 0))
+                if (m_impl != null)
                     m_impl->onKickOffline = IntPtr.Zero;
             }
         }
@@ -296,8 +280,7 @@ namespace ManageIM
         /// @param sink 登录回调接口
         public unsafe void login(int sdkAppID, string accountType, string userID, string userSig, IMLoginCallback sink)
         {
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_loginCallback = sink;
                 LoginSuccessDelegate _onLoginSuccess = new LoginSuccessDelegate(this.onLoginSuccess);
@@ -307,15 +290,15 @@ namespace ManageIM
                 m_loginErrorDelegate = _onLoginError;
                 m_impl->onLoginError = Marshal.GetFunctionPointerForDelegate(_onLoginError);
             }
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr p0 = Marshal.StringToHGlobalAnsi(accountType);
-                IntPtr p1 = Marshal.StringToHGlobalAnsi(userID);
-                IntPtr p2 = Marshal.StringToHGlobalAnsi(userSig);
-                Module1.Login(m_impl, sdkAppID, (sbyte*)p0, (sbyte*)p1, (sbyte*)p2);
-                Marshal.FreeHGlobal(p0);
-                Marshal.FreeHGlobal(p1);
-                Marshal.FreeHGlobal(p2);
+                IntPtr nativeAccountType = Marshal.StringToHGlobalAnsi(accountType);
+                IntPtr nativeUserID = Marshal.StringToHGlobalAnsi(userID);
+                IntPtr nativeUserSig = Marshal.StringToHGlobalAnsi(userSig);
+                Module1.Login(m_impl, sdkAppID, (sbyte*)nativeAccountType, (sbyte*)nativeUserID, (sbyte*)nativeUserSig);
+                Marshal.FreeHGlobal(nativeAccountType);
+                Marshal.FreeHGlobal(nativeUserID);
+                Marshal.FreeHGlobal(nativeUserSig);
             }
         }
 
@@ -324,7 +307,7 @@ namespace ManageIM
         {
             // m_impl is passed to Module1.Logout only while it is nonzero. Registered handlers and
             // slots are left as they are.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
                 Module1.Logout(m_impl);
             }
@@ -339,34 +322,29 @@ namespace ManageIM
             // The success and error pointers are installed only for a non-null sink. With a null
             // sink the operation is still sent below, and any result goes to whatever handler an
             // earlier call left in place, or nowhere.
-            if ((((int)m_impl) != 0)
-                        && (sink != null))
+            if (m_impl != null && sink != null)
             {
                 m_groupOptCallBack = sink;
                 GroupOptSuccessDelegate _onGroupOptSuccess = new GroupOptSuccessDelegate(this.onGroupOptSuccess);
                 m_groupOptSuccessDelegate = _onGroupOptSuccess;
-                IntPtr tmp10 = Marshal.GetFunctionPointerForDelegate(_onGroupOptSuccess);
-                m_impl->onGroupOptSuccess = tmp10;
+                m_impl->onGroupOptSuccess = Marshal.GetFunctionPointerForDelegate(_onGroupOptSuccess);
                 GroupOptErrorDelegate _onGroupOptError = new GroupOptErrorDelegate(this.onGroupOptError);
                 m_groupOptErrorDelegate = _onGroupOptError;
-                IntPtr tmp11 = Marshal.GetFunctionPointerForDelegate(_onGroupOptError);
-                m_impl->onGroupOptError = tmp11;
+                m_impl->onGroupOptError = Marshal.GetFunctionPointerForDelegate(_onGroupOptError);
             }
             // The native call is made even when sink is null, as long as m_impl is nonzero.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
                 // StringToHGlobalAnsi copies group_id into newly allocated unmanaged memory, using
                 // the system ANSI code page. That copy is owned here and must be freed after the
                 // call.
-                IntPtr tmp12 = Marshal.StringToHGlobalAnsi(group_id);
-                sbyte* p0 = ((sbyte*)(((void*)tmp12)));
+                IntPtr nativeGroupId = Marshal.StringToHGlobalAnsi(group_id);
                 // The enum is passed as its underlying int, so the native side receives the
                 // numeric value of opType.
-                Module1.OpGroup(m_impl, ((int)opType), p0);
-                IntPtr tmp13 = new System.IntPtr((void*)p0);
+                Module1.OpGroup(m_impl, (int)opType, (sbyte*)nativeGroupId);
                 // The copy is freed right after Module1.OpGroup returns. The native side may use the
                 // pointer only during that call.
-                Marshal.FreeHGlobal(tmp13);
+                Marshal.FreeHGlobal(nativeGroupId);
             }
         }
 
@@ -377,19 +355,15 @@ namespace ManageIM
         {
             // Both strings are copied to unmanaged memory, passed to Module1.SendC2CText, and then freed
             // in the same order they were allocated.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr tmp14 = StringToHGlobalUTF8(dstUser);
-                sbyte* p1 = ((sbyte*)(((void*)tmp14)));
-                IntPtr tmp15 = StringToHGlobalUTF8(msg);
-                sbyte* p2 = ((sbyte*)(((void*)tmp15)));
+                IntPtr nativeDstUser = StringToHGlobalUTF8(dstUser);
+                IntPtr nativeMsg = StringToHGlobalUTF8(msg);
                 // The send result, if any, arrives later through onSendMsg, which forwards it to
                 // the handler set by setSendMsgCallBack.
-                Module1.SendC2CText(m_impl, p1, p2);
-                IntPtr tmp16 = new System.IntPtr((void*)p1);
-                Marshal.FreeHGlobal(tmp16);
-                IntPtr tmp17 = new System.IntPtr((void*)p2);
-                Marshal.FreeHGlobal(tmp17);
+                Module1.SendC2CText(m_impl, (sbyte*)nativeDstUser, (sbyte*)nativeMsg);
+                Marshal.FreeHGlobal(nativeDstUser);
+                Marshal.FreeHGlobal(nativeMsg);
             }
         }
 
@@ -401,21 +375,15 @@ namespace ManageIM
         {
             // Three unmanaged copies are made and all three are freed after Module1.SendGroupText returns.
             // The result is reported through onSendMsg.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr tmp18 = StringToHGlobalUTF8(groupId);
-                sbyte* p3 = ((sbyte*)(((void*)tmp18)));
-                IntPtr tmp19 = StringToHGlobalUTF8(msg);
-                sbyte* p4 = ((sbyte*)(((void*)tmp19)));
-                IntPtr tmp20 = StringToHGlobalUTF8(msgHead);
-                sbyte* p5 = ((sbyte*)(((void*)tmp20)));
-                Module1.SendGroupText(m_impl, p3, p4, p5);
-                IntPtr tmp21 = new System.IntPtr((void*)p3);
-                Marshal.FreeHGlobal(tmp21);
-                IntPtr tmp22 = new System.IntPtr((void*)p4);
-                Marshal.FreeHGlobal(tmp22);
-                IntPtr tmp23 = new System.IntPtr((void*)p5);
-                Marshal.FreeHGlobal(tmp23);
+                IntPtr nativeGroupId = StringToHGlobalUTF8(groupId);
+                IntPtr nativeMsg = StringToHGlobalUTF8(msg);
+                IntPtr nativeMsgHead = StringToHGlobalUTF8(msgHead);
+                Module1.SendGroupText(m_impl, (sbyte*)nativeGroupId, (sbyte*)nativeMsg, (sbyte*)nativeMsgHead);
+                Marshal.FreeHGlobal(nativeGroupId);
+                Marshal.FreeHGlobal(nativeMsg);
+                Marshal.FreeHGlobal(nativeMsgHead);
             }
         }
 
@@ -426,17 +394,13 @@ namespace ManageIM
         {
             // The flow matches sendC2CTextMsg but goes through Module1.SendC2CCustom. The two copied strings
             // live only for the duration of that call.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr tmp24 = StringToHGlobalUTF8(dstUser);
-                sbyte* p6 = ((sbyte*)(((void*)tmp24)));
-                IntPtr tmp25 = StringToHGlobalUTF8(msg);
-                sbyte* p7 = ((sbyte*)(((void*)tmp25)));
-                Module1.SendC2CCustom(m_impl, p6, p7);
-                IntPtr tmp26 = new System.IntPtr((void*)p6);
-                Marshal.FreeHGlobal(tmp26);
-                IntPtr tmp27 = new System.IntPtr((void*)p7);
-                Marshal.FreeHGlobal(tmp27);
+                IntPtr nativeDstUser = StringToHGlobalUTF8(dstUser);
+                IntPtr nativeMsg = StringToHGlobalUTF8(msg);
+                Module1.SendC2CCustom(m_impl, (sbyte*)nativeDstUser, (sbyte*)nativeMsg);
+                Marshal.FreeHGlobal(nativeDstUser);
+                Marshal.FreeHGlobal(nativeMsg);
             }
         }
 
@@ -448,21 +412,15 @@ namespace ManageIM
         {
             // The flow matches sendGroupTextMsg but goes through Module1.SendGroupCustom, with the same
             // allocate, call, free sequence for each of the three strings.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr tmp28 = StringToHGlobalUTF8(groupId);
-                sbyte* p8 = ((sbyte*)(((void*)tmp28)));
-                IntPtr tmp29 = StringToHGlobalUTF8(msg);
-                sbyte* p9 = ((sbyte*)(((void*)tmp29)));
-                IntPtr tmp30 = StringToHGlobalUTF8(msgHead);
-                sbyte* p10 = ((sbyte*)(((void*)tmp30)));
-                Module1.SendGroupCustom(m_impl, p8, p9, p10);
-                IntPtr tmp31 = new System.IntPtr((void*)p8);
-                Marshal.FreeHGlobal(tmp31);
-                IntPtr tmp32 = new System.IntPtr((void*)p9);
-                Marshal.FreeHGlobal(tmp32);
-                IntPtr tmp33 = new System.IntPtr((void*)p10);
-                Marshal.FreeHGlobal(tmp33);
+                IntPtr nativeGroupId = StringToHGlobalUTF8(groupId);
+                IntPtr nativeMsg = StringToHGlobalUTF8(msg);
+                IntPtr nativeMsgHead = StringToHGlobalUTF8(msgHead);
+                Module1.SendGroupCustom(m_impl, (sbyte*)nativeGroupId, (sbyte*)nativeMsg, (sbyte*)nativeMsgHead);
+                Marshal.FreeHGlobal(nativeGroupId);
+                Marshal.FreeHGlobal(nativeMsg);
+                Marshal.FreeHGlobal(nativeMsgHead);
             }
         }
 
@@ -474,18 +432,14 @@ namespace ManageIM
         {
             // data is copied as a UTF-8 NUL-terminated string, and length is passed through
             // exactly as given. This method does not derive length from data.
-            if ((((int)m_impl) != 0))
+            if (m_impl != null)
             {
-                IntPtr tmp34 = StringToHGlobalUTF8(groupId);
-                sbyte* p11 = ((sbyte*)(((void*)tmp34)));
-                IntPtr tmp35 = StringToHGlobalUTF8(data);
-                sbyte* p12 = ((sbyte*)(((void*)tmp35)));
+                IntPtr nativeGroupId = StringToHGlobalUTF8(groupId);
+                IntPtr nativeData = StringToHGlobalUTF8(data);
                 // The result comes back through onSendWBData, not onSendMsg.
-                Module1.SendWhiteBoardData(m_impl, p11, p12, length);
-                IntPtr tmp36 = new System.IntPtr((void*)p11);
-                Marshal.FreeHGlobal(tmp36);
-                IntPtr tmp37 = new System.IntPtr((void*)p12);
-                Marshal.FreeHGlobal(tmp37);
+                Module1.SendWhiteBoardData(m_impl, (sbyte*)nativeGroupId, (sbyte*)nativeData, length);
+                Marshal.FreeHGlobal(nativeGroupId);
+                Marshal.FreeHGlobal(nativeData);
             }
         }
 
@@ -508,7 +462,7 @@ namespace ManageIM
         /// </summary>
         private void onLoginSuccess()
         {
-            if ((m_loginCallback != null))
+            if (m_loginCallback != null)
             {
                 m_loginCallback.onLoginSuccess();
             }
@@ -520,21 +474,19 @@ namespace ManageIM
         /// </summary>
         private unsafe void onLoginError(int ec, sbyte* desc)
         {
-            if ((m_loginCallback != null))
+            if (m_loginCallback != null)
             {
                 // Example: desc pointing at bytes 'b','a','d',0 stops the scan at offset 3, so
-                // tmp39 is 3 and the string "bad" is built. A first byte of zero gives a length of
+                // the length is 3 and the string "bad" is built. A first byte of zero gives a length of
                 // 0 and an empty string.
-                sbyte* tmp38 = ((sbyte*)(desc));
-                while ((((int)(*tmp38))
-                            != 0))
+                sbyte* descEnd = desc;
+                while (*descEnd != 0)
                 {
-                    tmp38 = (tmp38 + 1);
+                    descEnd++;
                 }
                 // The length is measured in bytes, not characters. A multibyte UTF-8 character
                 // counts once per byte here and decodes to fewer chars.
-                int tmp39 = ((int)(tmp38 - ((sbyte*)(desc))));
-                m_loginCallback.onLoginError(ec, new string(((sbyte*)(desc)), 0, tmp39, System.Text.Encoding.UTF8));
+                m_loginCallback.onLoginError(ec, new string(desc, 0, (int)(descEnd - desc), Encoding.UTF8));
             }
         }
 
@@ -544,25 +496,21 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvC2CTextMsg(sbyte* userID, sbyte* msg)
         {
-            if ((m_recvMsgCallback != null))
+            if (m_recvMsgCallback != null)
             {
-                sbyte* tmp40 = ((sbyte*)(msg));
-                while ((((int)(*tmp40))
-                            != 0))
+                sbyte* msgEnd = msg;
+                while (*msgEnd != 0)
                 {
-                    tmp40 = (tmp40 + 1);
+                    msgEnd++;
                 }
-                int tmp41 = ((int)(tmp40 - ((sbyte*)(msg))));
-                sbyte* tmp42 = ((sbyte*)(userID));
-                while ((((int)(*tmp42))
-                            != 0))
+                sbyte* userIDEnd = userID;
+                while (*userIDEnd != 0)
                 {
-                    tmp42 = (tmp42 + 1);
+                    userIDEnd++;
                 }
-                int tmp43 = ((int)(tmp42 - ((sbyte*)(userID))));
                 // Arguments are passed in the native order, userID then msg, even though msg was
                 // measured first.
-                m_recvMsgCallback.onRecvC2CTextMsg(new string(((sbyte*)(userID)), 0, tmp43, System.Text.Encoding.UTF8), new string(((sbyte*)(msg)), 0, tmp41, System.Text.Encoding.UTF8));
+                m_recvMsgCallback.onRecvC2CTextMsg(new string(userID, 0, (int)(userIDEnd - userID), Encoding.UTF8), new string(msg, 0, (int)(msgEnd - msg), Encoding.UTF8));
             }
         }
 
@@ -572,38 +520,30 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvGroupTextMsg(sbyte* groupID, sbyte* userID, sbyte* msg, sbyte* msgHead)
         {
-            if ((m_recvMsgCallback != null))
+            if (m_recvMsgCallback != null)
             {
-                sbyte* tmp44 = ((sbyte*)(msgHead));
-                while ((((int)(*tmp44))
-                            != 0))
+                sbyte* msgHeadEnd = msgHead;
+                while (*msgHeadEnd != 0)
                 {
-                    tmp44 = (tmp44 + 1);
+                    msgHeadEnd++;
                 }
-                int tmp45 = ((int)(tmp44 - ((sbyte*)(msgHead))));
-                sbyte* tmp46 = ((sbyte*)(msg));
-                while ((((int)(*tmp46))
-                            != 0))
+                sbyte* msgEnd = msg;
+                while (*msgEnd != 0)
                 {
-                    tmp46 = (tmp46 + 1);
+                    msgEnd++;
                 }
-                int tmp47 = ((int)(tmp46 - ((sbyte*)(msg))));
-                sbyte* tmp48 = ((sbyte*)(userID));
-                while ((((int)(*tmp48))
-                            != 0))
+                sbyte* userIDEnd = userID;
+                while (*userIDEnd != 0)
                 {
-                    tmp48 = (tmp48 + 1);
+                    userIDEnd++;
                 }
-                int tmp49 = ((int)(tmp48 - ((sbyte*)(userID))));
-                sbyte* tmp50 = ((sbyte*)(groupID));
-                while ((((int)(*tmp50))
-                            != 0))
+                sbyte* groupIDEnd = groupID;
+                while (*groupIDEnd != 0)
                 {
-                    tmp50 = (tmp50 + 1);
+                    groupIDEnd++;
                 }
-                int tmp51 = ((int)(tmp50 - ((sbyte*)(groupID))));
                 // Strings go to the handler in the native order: group, user, message, head.
-                m_recvMsgCallback.onRecvGroupTextMsg(new string(((sbyte*)(groupID)), 0, tmp51, System.Text.Encoding.UTF8), new string(((sbyte*)(userID)), 0, tmp49, System.Text.Encoding.UTF8), new string(((sbyte*)(msg)), 0, tmp47, System.Text.Encoding.UTF8), new string(((sbyte*)(msgHead)), 0, tmp45, System.Text.Encoding.UTF8));
+                m_recvMsgCallback.onRecvGroupTextMsg(new string(groupID, 0, (int)(groupIDEnd - groupID), Encoding.UTF8), new string(userID, 0, (int)(userIDEnd - userID), Encoding.UTF8), new string(msg, 0, (int)(msgEnd - msg), Encoding.UTF8), new string(msgHead, 0, (int)(msgHeadEnd - msgHead), Encoding.UTF8));
             }
         }
 
@@ -613,23 +553,19 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvC2CCustomMsg(sbyte* userID, sbyte* msg)
         {
-            if ((m_recvMsgCallback != null))
+            if (m_recvMsgCallback != null)
             {
-                sbyte* tmp52 = ((sbyte*)(msg));
-                while ((((int)(*tmp52))
-                            != 0))
+                sbyte* msgEnd = msg;
+                while (*msgEnd != 0)
                 {
-                    tmp52 = (tmp52 + 1);
+                    msgEnd++;
                 }
-                int tmp53 = ((int)(tmp52 - ((sbyte*)(msg))));
-                sbyte* tmp54 = ((sbyte*)(userID));
-                while ((((int)(*tmp54))
-                            != 0))
+                sbyte* userIDEnd = userID;
+                while (*userIDEnd != 0)
                 {
-                    tmp54 = (tmp54 + 1);
+                    userIDEnd++;
                 }
-                int tmp55 = ((int)(tmp54 - ((sbyte*)(userID))));
-                m_recvMsgCallback.onRecvC2CCustomMsg(new string(((sbyte*)(userID)), 0, tmp55, System.Text.Encoding.UTF8), new string(((sbyte*)(msg)), 0, tmp53, System.Text.Encoding.UTF8));
+                m_recvMsgCallback.onRecvC2CCustomMsg(new string(userID, 0, (int)(userIDEnd - userID), Encoding.UTF8), new string(msg, 0, (int)(msgEnd - msg), Encoding.UTF8));
             }
         }
 
@@ -639,30 +575,24 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvGroupCustomMsg(sbyte* groupID, sbyte* userID, sbyte* msg)
         {
-            if ((m_recvMsgCallback != null))
+            if (m_recvMsgCallback != null)
             {
-                sbyte* tmp56 = ((sbyte*)(msg));
-                while ((((int)(*tmp56))
-                            != 0))
+                sbyte* msgEnd = msg;
+                while (*msgEnd != 0)
                 {
-                    tmp56 = (tmp56 + 1);
+                    msgEnd++;
                 }
-                int tmp57 = ((int)(tmp56 - ((sbyte*)(msg))));
-                sbyte* tmp58 = ((sbyte*)(userID));
-                while ((((int)(*tmp58))
-                            != 0))
+                sbyte* userIDEnd = userID;
+                while (*userIDEnd != 0)
                 {
-                    tmp58 = (tmp58 + 1);
+                    userIDEnd++;
                 }
-                int tmp59 = ((int)(tmp58 - ((sbyte*)(userID))));
-                sbyte* tmp60 = ((sbyte*)(groupID));
-                while ((((int)(*tmp60))
-                            != 0))
+                sbyte* groupIDEnd = groupID;
+                while (*groupIDEnd != 0)
                 {
-                    tmp60 = (tmp60 + 1);
+                    groupIDEnd++;
                 }
-                int tmp61 = ((int)(tmp60 - ((sbyte*)(groupID))));
-                m_recvMsgCallback.onRecvGroupCustomMsg(new string(((sbyte*)(groupID)), 0, tmp61, System.Text.Encoding.UTF8), new string(((sbyte*)(userID)), 0, tmp59, System.Text.Encoding.UTF8), new string(((sbyte*)(msg)), 0, tmp57, System.Text.Encoding.UTF8));
+                m_recvMsgCallback.onRecvGroupCustomMsg(new string(groupID, 0, (int)(groupIDEnd - groupID), Encoding.UTF8), new string(userID, 0, (int)(userIDEnd - userID), Encoding.UTF8), new string(msg, 0, (int)(msgEnd - msg), Encoding.UTF8));
             }
         }
 
@@ -671,23 +601,19 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvGroupSystemMsg(sbyte* groupID, sbyte* msg)
         {
-            if ((m_recvMsgCallback != null))
+            if (m_recvMsgCallback != null)
             {
-                sbyte* tmp62 = ((sbyte*)(msg));
-                while ((((int)(*tmp62))
-                            != 0))
+                sbyte* msgEnd = msg;
+                while (*msgEnd != 0)
                 {
-                    tmp62 = (tmp62 + 1);
+                    msgEnd++;
                 }
-                int tmp63 = ((int)(tmp62 - ((sbyte*)(msg))));
-                sbyte* tmp64 = ((sbyte*)(groupID));
-                while ((((int)(*tmp64))
-                            != 0))
+                sbyte* groupIDEnd = groupID;
+                while (*groupIDEnd != 0)
                 {
-                    tmp64 = (tmp64 + 1);
+                    groupIDEnd++;
                 }
-                int tmp65 = ((int)(tmp64 - ((sbyte*)(groupID))));
-                m_recvMsgCallback.onRecvGroupSystemMsg(new string(((sbyte*)(groupID)), 0, tmp65, System.Text.Encoding.UTF8), new string(((sbyte*)(msg)), 0, tmp63, System.Text.Encoding.UTF8));
+                m_recvMsgCallback.onRecvGroupSystemMsg(new string(groupID, 0, (int)(groupIDEnd - groupID), Encoding.UTF8), new string(msg, 0, (int)(msgEnd - msg), Encoding.UTF8));
             }
         }
 
@@ -697,23 +623,19 @@ namespace ManageIM
         /// </summary>
         private unsafe void onGroupChangeMessage(int opType, sbyte* group_id, sbyte* user_id)
         {
-            if ((m_groupChangeCallback != null))
+            if (m_groupChangeCallback != null)
             {
-                sbyte* tmp66 = ((sbyte*)(user_id));
-                while ((((int)(*tmp66))
-                            != 0))
+                sbyte* userIdEnd = user_id;
+                while (*userIdEnd != 0)
                 {
-                    tmp66 = (tmp66 + 1);
+                    userIdEnd++;
                 }
-                int tmp67 = ((int)(tmp66 - ((sbyte*)(user_id))));
-                sbyte* tmp68 = ((sbyte*)(group_id));
-                while ((((int)(*tmp68))
-                            != 0))
+                sbyte* groupIdEnd = group_id;
+                while (*groupIdEnd != 0)
                 {
-                    tmp68 = (tmp68 + 1);
+                    groupIdEnd++;
                 }
-                int tmp69 = ((int)(tmp68 - ((sbyte*)(group_id))));
-                m_groupChangeCallback.onGroupChangeMessage(((IMGroupOptType)(opType)), new string(((sbyte*)(group_id)), 0, tmp69, System.Text.Encoding.UTF8), new string(((sbyte*)(user_id)), 0, tmp67, System.Text.Encoding.UTF8));
+                m_groupChangeCallback.onGroupChangeMessage((IMGroupOptType)opType, new string(group_id, 0, (int)(groupIdEnd - group_id), Encoding.UTF8), new string(user_id, 0, (int)(userIdEnd - user_id), Encoding.UTF8));
             }
         }
 
@@ -723,16 +645,14 @@ namespace ManageIM
         /// </summary>
         private unsafe void onGroupOptSuccess(int opType, sbyte* group_id)
         {
-            if ((m_groupOptCallBack != null))
+            if (m_groupOptCallBack != null)
             {
-                sbyte* tmp70 = ((sbyte*)(group_id));
-                while ((((int)(*tmp70))
-                            != 0))
+                sbyte* groupIdEnd = group_id;
+                while (*groupIdEnd != 0)
                 {
-                    tmp70 = (tmp70 + 1);
+                    groupIdEnd++;
                 }
-                int tmp71 = ((int)(tmp70 - ((sbyte*)(group_id))));
-                m_groupOptCallBack.onGroupOptSuccess(((IMGroupOptType)(opType)), new string(((sbyte*)(group_id)), 0, tmp71, System.Text.Encoding.UTF8));
+                m_groupOptCallBack.onGroupOptSuccess((IMGroupOptType)opType, new string(group_id, 0, (int)(groupIdEnd - group_id), Encoding.UTF8));
             }
         }
 
@@ -742,23 +662,19 @@ namespace ManageIM
         /// </summary>
         private unsafe void onGroupOptError(int opType, sbyte* group_id, int code, sbyte* desc)
         {
-            if ((m_groupOptCallBack != null))
+            if (m_groupOptCallBack != null)
             {
-                sbyte* tmp72 = ((sbyte*)(desc));
-                while ((((int)(*tmp72))
-                            != 0))
+                sbyte* descEnd = desc;
+                while (*descEnd != 0)
                 {
-                    tmp72 = (tmp72 + 1);
+                    descEnd++;
                 }
-                int tmp73 = ((int)(tmp72 - ((sbyte*)(desc))));
-                sbyte* tmp74 = ((sbyte*)(group_id));
-                while ((((int)(*tmp74))
-                            != 0))
+                sbyte* groupIdEnd = group_id;
+                while (*groupIdEnd != 0)
                 {
-                    tmp74 = (tmp74 + 1);
+                    groupIdEnd++;
                 }
-                int tmp75 = ((int)(tmp74 - ((sbyte*)(group_id))));
-                m_groupOptCallBack.onGroupOptError(((IMGroupOptType)(opType)), new string(((sbyte*)(group_id)), 0, tmp75, System.Text.Encoding.UTF8), code, new string(((sbyte*)(desc)), 0, tmp73, System.Text.Encoding.UTF8));
+                m_groupOptCallBack.onGroupOptError((IMGroupOptType)opType, new string(group_id, 0, (int)(groupIdEnd - group_id), Encoding.UTF8), code, new string(desc, 0, (int)(descEnd - desc), Encoding.UTF8));
             }
         }
 
@@ -769,10 +685,9 @@ namespace ManageIM
         /// </summary>
         private unsafe void onRecvWhiteBoardData(sbyte* data, uint length)
         {
-            if ((m_recvWBDataCallback != null))
+            if (m_recvWBDataCallback != null)
             {
-                IntPtr tmp76 = new System.IntPtr((void*)data);
-                m_recvWBDataCallback.onRecvWhiteBoardData(tmp76, length);
+                m_recvWBDataCallback.onRecvWhiteBoardData((IntPtr)data, length);
             }
         }
 
@@ -782,16 +697,14 @@ namespace ManageIM
         /// </summary>
         private unsafe void onSendMsg(int code, sbyte* errMsg)
         {
-            if ((m_sendMsgCallback != null))
+            if (m_sendMsgCallback != null)
             {
-                sbyte* tmp77 = ((sbyte*)(errMsg));
-                while ((((int)(*tmp77))
-                            != 0))
+                sbyte* errMsgEnd = errMsg;
+                while (*errMsgEnd != 0)
                 {
-                    tmp77 = (tmp77 + 1);
+                    errMsgEnd++;
                 }
-                int tmp78 = ((int)(tmp77 - ((sbyte*)(errMsg))));
-                m_sendMsgCallback.onSendMsg(code, new string(((sbyte*)(errMsg)), 0, tmp78, System.Text.Encoding.UTF8));
+                m_sendMsgCallback.onSendMsg(code, new string(errMsg, 0, (int)(errMsgEnd - errMsg), Encoding.UTF8));
             }
         }
 
@@ -801,16 +714,14 @@ namespace ManageIM
         /// </summary>
         private unsafe void onSendWBData(int code, sbyte* errMsg)
         {
-            if ((m_sendWBDataCallback != null))
+            if (m_sendWBDataCallback != null)
             {
-                sbyte* tmp79 = ((sbyte*)(errMsg));
-                while ((((int)(*tmp79))
-                            != 0))
+                sbyte* errMsgEnd = errMsg;
+                while (*errMsgEnd != 0)
                 {
-                    tmp79 = (tmp79 + 1);
+                    errMsgEnd++;
                 }
-                int tmp80 = ((int)(tmp79 - ((sbyte*)(errMsg))));
-                m_sendWBDataCallback.onSendWBData(code, new string(((sbyte*)(errMsg)), 0, tmp80, System.Text.Encoding.UTF8));
+                m_sendWBDataCallback.onSendWBData(code, new string(errMsg, 0, (int)(errMsgEnd - errMsg), Encoding.UTF8));
             }
         }
 
@@ -820,7 +731,7 @@ namespace ManageIM
         /// </summary>
         private void onKickOffline()
         {
-            if ((m_kickOfflineCallBack != null))
+            if (m_kickOfflineCallBack != null)
             {
                 m_kickOfflineCallBack.onKickOffline();
             }
@@ -832,7 +743,7 @@ namespace ManageIM
         /// </summary>
         protected virtual void Dispose([System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
         {
-            if ((disposing == true))
+            if (disposing)
             {
                 // After releaseImpl, m_impl is zero, so a second Dispose finds nothing to free.
                 releaseImpl();
