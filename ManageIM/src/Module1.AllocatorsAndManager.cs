@@ -886,7 +886,7 @@ internal partial class Module1
                     cursor++;
                 } while (*cursor != 0);
             }
-            int headLength = (int)((nint)cursor - (nint)msgHead);
+            int headLength = (int)(cursor - msgHead);
             SetCustomElemData(headElem, msgHead, (uint)headLength);
             AddElem(message, headElem);
         }
@@ -921,7 +921,7 @@ internal partial class Module1
                 cursor++;
             } while (*cursor != 0);
         }
-        int length = (int)((nint)cursor - (nint)msg);
+        int length = (int)(cursor - msg);
         SetCustomElemData(customElem, msg, (uint)length);
         AddElem(message, customElem);
         SendMessage(self, TIMConversationType.kCnvC2C, dstUser, message);
@@ -951,7 +951,7 @@ internal partial class Module1
                     headCursor++;
                 } while (*headCursor != 0);
             }
-            int headLength = (int)((nint)headCursor - (nint)msgHead);
+            int headLength = (int)(headCursor - msgHead);
             SetCustomElemData(headElem, msgHead, (uint)headLength);
             AddElem(message, headElem);
         }
@@ -963,7 +963,7 @@ internal partial class Module1
                 msgCursor++;
             } while (*msgCursor != 0);
         }
-        bodyLength = (int)((nint)msgCursor - (nint)msg);
+        bodyLength = (int)(msgCursor - msg);
         SetCustomElemData(bodyElem, msg, (uint)bodyLength);
         AddElem(message, bodyElem);
         SendMessage(self, TIMConversationType.kCnvGroup, groupId, message);
@@ -982,7 +982,7 @@ internal partial class Module1
     {
         if ((flags & 1) != 0)
         {
-            delete((void*)self, 60);
+            delete(self, 60);
         }
         return self;
     }
