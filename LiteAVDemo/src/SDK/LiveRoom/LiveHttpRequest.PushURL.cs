@@ -28,7 +28,7 @@ namespace LiteAVDemo.SDK.LiveRoom
                     dynamic jBody = new JObject();
                     jBody["userID"] = mAuthData.userID;
                     jBody["roomID"] = roomID;
-                    string body = (string)JsonConvert.SerializeObject(jBody);
+                    string body = JsonConvert.SerializeObject(jBody);
 
                     string url = string.Format("{0}/get_push_url?userID={1}&token={2}",
                         mDomain, mAuthData.userID, mAuthData.token);

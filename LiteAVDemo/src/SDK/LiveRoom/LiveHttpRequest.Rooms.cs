@@ -20,7 +20,7 @@ namespace LiteAVDemo.SDK.LiveRoom
                     jBody["userID"] = mAuthData.userID;
                     jBody["roomID"] = roomID;
                     jBody["roomInfo"] = roomInfo;
-                    string body = (string)JsonConvert.SerializeObject(jBody);
+                    string body = JsonConvert.SerializeObject(jBody);
 
                     string url = string.Format("{0}/create_room?userID={1}&token={2}",
                         mDomain, mAuthData.userID, mAuthData.token);
@@ -68,7 +68,7 @@ namespace LiteAVDemo.SDK.LiveRoom
                     dynamic jBody = new JObject();
                     jBody["roomID"] = roomID;
                     jBody["userID"] = userID;
-                    string body = (string)JsonConvert.SerializeObject(jBody);
+                    string body = JsonConvert.SerializeObject(jBody);
 
                     // The token in the query string is always the signed-in user's, while the
                     // body's userID is the one passed in.
