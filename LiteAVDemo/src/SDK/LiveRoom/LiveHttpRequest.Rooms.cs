@@ -47,8 +47,8 @@ namespace LiteAVDemo.SDK.LiveRoom
 
                     // The service's room id is handed back, which may differ from the roomID sent
                     // in the body.
-                    string bizid = (string)jResp["roomID"];
-                    func(new LiveResult(LiveErrorCode.LIVEROOM_SUCCESS, message), bizid);
+                    string serviceRoomID = (string)jResp["roomID"];
+                    func(new LiveResult(LiveErrorCode.LIVEROOM_SUCCESS, message), serviceRoomID);
                 }
                 catch (Exception e)
                 {

@@ -101,12 +101,12 @@ namespace LiteAVDemo.SDK.LiveRoom
                             return;
                         }
 
-                        string profile = json["userID"];
+                        string userID = json["userID"];
 						string token = json["token"];
                         // The token is saved only on success, because Logout sends it back to the
                         // server.
                         mAuthData.token = token;
-						func(new LiveResult(LiveErrorCode.LIVEROOM_SUCCESS, message), profile, token);
+						func(new LiveResult(LiveErrorCode.LIVEROOM_SUCCESS, message), userID, token);
 					}
 					catch (Exception e)
 					{
