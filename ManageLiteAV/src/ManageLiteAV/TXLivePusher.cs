@@ -126,8 +126,7 @@ namespace ManageLiteAV
             }
             IntPtr ptr = Marshal.StringToHGlobalAnsi(szPlayerPath);
             NativeMethods._NET_OpenSystemVoiceInput(m_impl, (sbyte*)ptr.ToPointer());
-            IntPtr oldPtr = (IntPtr)((void*)ptr);
-            Marshal.FreeHGlobal(oldPtr);
+            Marshal.FreeHGlobal(ptr);
         }
         public unsafe void closeSystemVoiceInput()
         {
@@ -187,8 +186,7 @@ namespace ManageLiteAV
                 return -1;
             IntPtr ptr = Marshal.StringToHGlobalUni(filePath);
             int result = NativeMethods._NET_CaptureVideoSnapShot(m_impl, (char*)ptr.ToPointer(), (uint)filePath.Length);
-            IntPtr oldPtr = (IntPtr)((void*)ptr);
-            Marshal.FreeHGlobal(oldPtr);
+            Marshal.FreeHGlobal(ptr);
             return result;
         }
         /// <summary>
@@ -202,8 +200,7 @@ namespace ManageLiteAV
                 return false;
             IntPtr ptr2 = Marshal.StringToHGlobalAnsi(url);
             bool result = NativeMethods._NET_StartPush(ptr, (sbyte*)ptr2.ToPointer());
-            IntPtr oldPtr = (IntPtr)((void*)ptr2);
-            Marshal.FreeHGlobal(oldPtr);
+            Marshal.FreeHGlobal(ptr2);
             return result;
         }
         public unsafe void stopPush()
