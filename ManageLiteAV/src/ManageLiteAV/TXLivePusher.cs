@@ -32,9 +32,8 @@ namespace ManageLiteAV
         }
         public unsafe void startPreview(IntPtr rendHwnd, System.Drawing.Rectangle renderRect, int cameraIndex)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_StartPreview(ptr, rendHwnd, renderRect.Left, renderRect.Top, renderRect.Right, renderRect.Bottom, cameraIndex);
+            if (null != m_impl)
+                NativeMethods._NET_StartPreview(m_impl, rendHwnd, renderRect.Left, renderRect.Top, renderRect.Right, renderRect.Bottom, cameraIndex);
         }
         private unsafe void Destruct()
         {
@@ -84,9 +83,8 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void selectMicDevice(uint index)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SelectMicDevice(ptr, index);
+            if (null != m_impl)
+                NativeMethods._NET_SelectMicDevice(m_impl, index);
         }
         /// <summary>
         /// Returns 0 when there is no native pusher, so 0 cannot tell an absent pusher from a muted
@@ -94,22 +92,19 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe uint micVolume()
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return 0;
-            return NativeMethods._NET_GetMicVolume(ptr);
+            return NativeMethods._NET_GetMicVolume(m_impl);
         }
         public unsafe void setMicVolume(uint volume)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetMicVolume(ptr, volume);
+            if (null != m_impl)
+                NativeMethods._NET_SetMicVolume(m_impl, volume);
         }
         public unsafe void enableMic(bool enable)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_EnableMic(ptr, enable);
+            if (null != m_impl)
+                NativeMethods._NET_EnableMic(m_impl, enable);
         }
         /// <summary>
         /// A null or empty path passes a null pointer to the native side instead of an empty
@@ -130,15 +125,13 @@ namespace ManageLiteAV
         }
         public unsafe void closeSystemVoiceInput()
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_CloseSystemVoiceInput(ptr);
+            if (null != m_impl)
+                NativeMethods._NET_CloseSystemVoiceInput(m_impl);
         }
         public unsafe void setSystemVoiceInputVolume(int value)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetSystemVoiceInputVolume(ptr, value);
+            if (null != m_impl)
+                NativeMethods._NET_SetSystemVoiceInputVolume(m_impl, value);
         }
         /// <summary>
         /// Managed enum values are translated case by case into the native enum. An unlisted value
@@ -146,19 +139,18 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void startAudioCapture(TXEAudioCaptureSrcType srcType)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (srcType)
             {
                 case TXEAudioCaptureSrcType.TXE_AUDIO_SRC_USER_PCM:
-                    NativeMethods._NET_StartAudioCapture(ptr, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_USER_PCM);
+                    NativeMethods._NET_StartAudioCapture(m_impl, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_USER_PCM);
                     break;
                 case TXEAudioCaptureSrcType.TXE_AUDIO_SRC_USER_AAC:
-                    NativeMethods._NET_StartAudioCapture(ptr, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_USER_AAC);
+                    NativeMethods._NET_StartAudioCapture(m_impl, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_USER_AAC);
                     break;
                 case TXEAudioCaptureSrcType.TXE_AUDIO_SRC_SDK_DATA:
-                    NativeMethods._NET_StartAudioCapture(ptr, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_SDK_DATA);
+                    NativeMethods._NET_StartAudioCapture(m_impl, TXEAudioCaptureSrcType_Native.TXE_AUDIO_SRC_SDK_DATA);
                     break;
                 default:
                     break;
@@ -166,15 +158,13 @@ namespace ManageLiteAV
         }
         public unsafe void stopAudioCapture()
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_StopAudioCapture(ptr);
+            if (null != m_impl)
+                NativeMethods._NET_StopAudioCapture(m_impl);
         }
         public unsafe void stopPreview()
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_StopPreview(ptr);
+            if (null != m_impl)
+                NativeMethods._NET_StopPreview(m_impl);
         }
         /// <summary>
         /// Returns -1 when there is no native pusher. The path is marshalled as UTF-16, with its
@@ -195,31 +185,27 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe bool startPush(string url)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return false;
-            IntPtr ptr2 = Marshal.StringToHGlobalAnsi(url);
-            bool result = NativeMethods._NET_StartPush(ptr, (sbyte*)ptr2.ToPointer());
-            Marshal.FreeHGlobal(ptr2);
+            IntPtr ptr = Marshal.StringToHGlobalAnsi(url);
+            bool result = NativeMethods._NET_StartPush(m_impl, (sbyte*)ptr.ToPointer());
+            Marshal.FreeHGlobal(ptr);
             return result;
         }
         public unsafe void stopPush()
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_StopPush(ptr);
+            if (null != m_impl)
+                NativeMethods._NET_StopPush(m_impl);
         }
         public unsafe void switchCamera(int cameraIndex)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SwitchCamera(ptr, cameraIndex);
+            if (null != m_impl)
+                NativeMethods._NET_SwitchCamera(m_impl, cameraIndex);
         }
         public unsafe void setMute(bool mute)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetMute(ptr, mute);
+            if (null != m_impl)
+                NativeMethods._NET_SetMute(m_impl, mute);
         }
         /// <summary>
         /// Only ADAPT and FILLSCREEN are forwarded; any other value leaves the render mode
@@ -227,16 +213,15 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void setRenderMode(TXERenderMode mode)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (mode)
             {
                 case TXERenderMode.TXE_RENDER_MODE_ADAPT:
-                    NativeMethods._NET_SetRenderMode(ptr, TXERenderMode_Native.TXE_RENDER_MODE_ADAPT);
+                    NativeMethods._NET_SetRenderMode(m_impl, TXERenderMode_Native.TXE_RENDER_MODE_ADAPT);
                     break;
                 case TXERenderMode.TXE_RENDER_MODE_FILLSCREEN:
-                    NativeMethods._NET_SetRenderMode(ptr, TXERenderMode_Native.TXE_RENDER_MODE_FILLSCREEN);
+                    NativeMethods._NET_SetRenderMode(m_impl, TXERenderMode_Native.TXE_RENDER_MODE_FILLSCREEN);
                     break;
                 default:
                     break;
@@ -244,22 +229,21 @@ namespace ManageLiteAV
         }
         public unsafe void setRotation(TXEVideoRotation rotation)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (rotation)
             {
                 case TXEVideoRotation.TXE_VIDEO_ROTATION_90:
-                    NativeMethods._NET_SetRotation(ptr, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_90);
+                    NativeMethods._NET_SetRotation(m_impl, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_90);
                     break;
                 case TXEVideoRotation.TXE_VIDEO_ROTATION_180:
-                    NativeMethods._NET_SetRotation(ptr, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_180);
+                    NativeMethods._NET_SetRotation(m_impl, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_180);
                     break;
                 case TXEVideoRotation.TXE_VIDEO_ROTATION_270:
-                    NativeMethods._NET_SetRotation(ptr, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_270);
+                    NativeMethods._NET_SetRotation(m_impl, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_270);
                     break;
                 case TXEVideoRotation.TXE_VIDEO_ROTATION_NONE:
-                    NativeMethods._NET_SetRotation(ptr, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_NONE);
+                    NativeMethods._NET_SetRotation(m_impl, TXEVideoRotation_Native.TXE_VIDEO_ROTATION_NONE);
                     break;
                 default:
                     break;
@@ -272,31 +256,30 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void setVideoQualityParamPreset(TXEVideoQualityParamPreset paramType)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (paramType)
             {
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_SMOOTH:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_SMOOTH, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_SMOOTH, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_HIGH_DEFINITION:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_HIGH_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_HIGH_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_SUPER_DEFINITION:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_SUPER_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_SUPER_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_LINKMIC_SMOOTH:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_STANDARD, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_STANDARD, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_LINKMIC_HIGH_DEFINITION:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_HIGH_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_HIGH_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_LINKMIC_SUPER_DEFINITION:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_SUPERIOR_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_LINKMIC_SUPERIOR_DEFINITION, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 case TXEVideoQualityParamPreset.TXE_VIDEO_QUALITY_REALTIME_VIDEOCHAT:
-                    NativeMethods._NET_SetVideoQualityParamPreset(ptr, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_REALTIME_VIDEOCHAT, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
+                    NativeMethods._NET_SetVideoQualityParamPreset(m_impl, TXEVideoQualityParamPreset_Native.TXE_VIDEO_QUALITY_REALTIME_VIDEOCHAT, TXEVideoRatio_Native.TXE_VIDEO_RATIO_9_16);
                     break;
                 default:
                     break;
@@ -304,58 +287,57 @@ namespace ManageLiteAV
         }
         public unsafe void setVideoResolution(TXEVideoResolution resolution)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (resolution)
             {
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_160_160:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_160_160);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_160_160);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_270_270:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_270_270);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_270_270);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_480_480:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_480);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_480);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_128_96:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_128_96);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_128_96);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_320_240:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_320_240);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_320_240);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_480_360:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_360);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_360);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_640_480:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_640_480);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_640_480);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_960_720:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_960_720);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_960_720);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_320_180:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_320_180);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_320_180);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_480_270:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_270);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_480_270);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_640_360:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_640_360);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_640_360);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_960_540:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_960_540);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_960_540);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_160_120_MIN:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_160_120_MIN);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_160_120_MIN);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_212_159_MIN:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_212_159_MIN);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_212_159_MIN);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_270_202_MIN:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_270_202_MIN);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_270_202_MIN);
                     break;
                 case TXEVideoResolution.TXE_VIDEO_RESOLUTION_292_219_MIN:
-                    NativeMethods._NET_SetVideoResolution(ptr, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_292_219_MIN);
+                    NativeMethods._NET_SetVideoResolution(m_impl, TXEVideoResolution_Native.TXE_VIDEO_RESOLUTION_292_219_MIN);
                     break;
                 default:
                     break;
@@ -367,19 +349,18 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void setBeautyStyle(TXEBeautyStyle beautyStyle, int beautyLevel, int whitenessLevel)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (beautyStyle)
             {
                 case TXEBeautyStyle.TXE_BEAUTY_STYLE_SMOOTH:
-                    NativeMethods._NET_SetBeautyStyle(ptr, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_SMOOTH, beautyLevel, whitenessLevel);
+                    NativeMethods._NET_SetBeautyStyle(m_impl, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_SMOOTH, beautyLevel, whitenessLevel);
                     break;
                 case TXEBeautyStyle.TXE_BEAUTY_STYLE_NATURE:
-                    NativeMethods._NET_SetBeautyStyle(ptr, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_NATURE, beautyLevel, whitenessLevel);
+                    NativeMethods._NET_SetBeautyStyle(m_impl, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_NATURE, beautyLevel, whitenessLevel);
                     break;
                 case TXEBeautyStyle.TXE_BEAUTY_STYLE_BLUR:
-                    NativeMethods._NET_SetBeautyStyle(ptr, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_BLUR, beautyLevel, whitenessLevel);
+                    NativeMethods._NET_SetBeautyStyle(m_impl, TXEBeautyStyle_Native.TXE_BEAUTY_STYLE_BLUR, beautyLevel, whitenessLevel);
                     break;
                 default:
                     break;
@@ -387,21 +368,18 @@ namespace ManageLiteAV
         }
         public unsafe void setRenderYMirror(bool mirror)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetRenderYMirror(ptr, mirror);
+            if (null != m_impl)
+                NativeMethods._NET_SetRenderYMirror(m_impl, mirror);
         }
         public unsafe void setOutputYMirror(bool mirror)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetOutputYMirror(ptr, mirror);
+            if (null != m_impl)
+                NativeMethods._NET_SetOutputYMirror(m_impl, mirror);
         }
         public unsafe void setVideoBitRate(uint bitrate)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetVideoBitRate(ptr, bitrate);
+            if (null != m_impl)
+                NativeMethods._NET_SetVideoBitRate(m_impl, bitrate);
         }
         /// <summary>
         /// CUSTOM is accepted but never reaches the native side, so the previous strategy stays in
@@ -409,24 +387,23 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe void setAutoAdjustStrategy(TXEAutoAdjustStrategy strategy)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null == ptr)
+            if (null == m_impl)
                 return;
             switch (strategy)
             {
                 case TXEAutoAdjustStrategy.TXE_AUTO_ADJUST_TYPE_RESOLUTION_FIRST:
-                    NativeMethods._NET_SetAutoAdjustStrategy(ptr, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_RESOLUTION_FIRST);
+                    NativeMethods._NET_SetAutoAdjustStrategy(m_impl, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_RESOLUTION_FIRST);
                     break;
                 case TXEAutoAdjustStrategy.TXE_AUTO_ADJUST_TYPE_CLARITY_FIRST:
-                    NativeMethods._NET_SetAutoAdjustStrategy(ptr, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_CLARITY_FIRST);
+                    NativeMethods._NET_SetAutoAdjustStrategy(m_impl, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_CLARITY_FIRST);
                     break;
                 case TXEAutoAdjustStrategy.TXE_AUTO_ADJUST_TYPE_BALANCE:
-                    NativeMethods._NET_SetAutoAdjustStrategy(ptr, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_BALANCE);
+                    NativeMethods._NET_SetAutoAdjustStrategy(m_impl, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_BALANCE);
                     break;
                 case TXEAutoAdjustStrategy.TXE_AUTO_ADJUST_TYPE_CUSTOM:
                     break;
                 case TXEAutoAdjustStrategy.TXE_AUTO_ADJUST_TYPE_LIVE_MODE:
-                    NativeMethods._NET_SetAutoAdjustStrategy(ptr, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_LIVE_MODE);
+                    NativeMethods._NET_SetAutoAdjustStrategy(m_impl, TXEAutoAdjustStrategy_Native.TXE_AUTO_ADJUST_TYPE_LIVE_MODE);
                     break;
                 default:
                     break;
@@ -434,27 +411,23 @@ namespace ManageLiteAV
         }
         public unsafe void setVideoBitRateMin(int videoBitrateMin)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetVideoBitRateMin(ptr, videoBitrateMin);
+            if (null != m_impl)
+                NativeMethods._NET_SetVideoBitRateMin(m_impl, videoBitrateMin);
         }
         public unsafe void setVideoBitRateMax(int videoBitrateMax)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetVideoBitRateMax(ptr, videoBitrateMax);
+            if (null != m_impl)
+                NativeMethods._NET_SetVideoBitRateMax(m_impl, videoBitrateMax);
         }
         public unsafe void setVideoFPS(uint fps)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetVideoFPS(ptr, fps);
+            if (null != m_impl)
+                NativeMethods._NET_SetVideoFPS(m_impl, fps);
         }
         public unsafe void setPauseVideo(bool pause)
         {
-            TXLivePusherWrapper* ptr = m_impl;
-            if (null != ptr)
-                NativeMethods._NET_SetPauseVideo(ptr, pause);
+            if (null != m_impl)
+                NativeMethods._NET_SetPauseVideo(m_impl, pause);
         }
         /// <summary>
         /// Runs on the native callback. It copies the key/value C strings into a dictionary before
