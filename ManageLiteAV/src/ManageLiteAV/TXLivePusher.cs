@@ -438,20 +438,19 @@ namespace ManageLiteAV
             if (m_listener == null)
                 return;
             // The values array is addressed as an element offset from the keys array. For example,
-            // values starting 4 pointers after keys gives num 4, and key i pairs with the entry at
+            // values starting 4 pointers after keys gives valuesOffset 4, and key i pairs with the entry at
             // keys + i + 4.
-            int num = (int)(paramValues - paramKeys);
+            int valuesOffset = (int)(paramValues - paramKeys);
             System.Collections.Generic.Dictionary<string, string> dictionary = new System.Collections.Generic.Dictionary<string, string>(paramCount);
             while (0 < paramCount)
             {
                 // new string(sbyte*) decodes with the system ANSI code page. A repeated key makes
                 // Add throw inside the native callback.
-                dictionary.Add(new string(*paramKeys), new string(*(paramKeys + num)));
+                dictionary.Add(new string(*paramKeys), new string(*(paramKeys + valuesOffset)));
                 ++paramKeys;
                 --paramCount;
             }
-            IntPtr pUserData2 = new IntPtr(pUserData);
-            m_listener.onEventCallback(eventId, dictionary, pUserData2);
+            m_listener.onEventCallback(eventId, dictionary, new IntPtr(pUserData));
         }
         /// <summary>
         /// Video frames from the native side are received and discarded here.
