@@ -56,24 +56,24 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe string[] enumCameras()
         {
-            int num = (int)NativeMethods._NET_EnumVideoCaptureDevices(null, 0u);
-            IntPtr[] strAddrs = new IntPtr[num];
-            for (int i = 0; i < num; i++)
+            int count = (int)NativeMethods._NET_EnumVideoCaptureDevices(null, 0u);
+            IntPtr[] strAddrs = new IntPtr[count];
+            for (int i = 0; i < count; i++)
             {
-                strAddrs[i] = Marshal.AllocHGlobal((int)512);
+                strAddrs[i] = Marshal.AllocHGlobal(512);
             }
             // The second call may report fewer devices than the first; the result array is sized
             // from this second count, and the buffers past it are freed after the loop below.
-            num = (int)NativeMethods._NET_EnumVideoCaptureDevices(strAddrs, (uint)num);
-            string[] strs = new string[num];
-            for (int i = 0; i < num; i++)
+            count = (int)NativeMethods._NET_EnumVideoCaptureDevices(strAddrs, (uint)count);
+            string[] strs = new string[count];
+            for (int i = 0; i < count; i++)
             {
                 // Each buffer is read as a null-terminated UTF-16 string and released straight
                 // away, so the returned strings own no unmanaged memory.
                 strs[i] = Marshal.PtrToStringUni(strAddrs[i]);
                 Marshal.FreeHGlobal(strAddrs[i]);
             }
-            for (int i = num; i < strAddrs.Length; i++)
+            for (int i = count; i < strAddrs.Length; i++)
                 Marshal.FreeHGlobal(strAddrs[i]);
             return strs;
         }
