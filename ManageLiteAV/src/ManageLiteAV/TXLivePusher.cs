@@ -10,9 +10,9 @@ namespace ManageLiteAV
         /// </summary>
         public unsafe TXLivePusher()
         {
-            m_eventDelegate = new TXLivePusher.EventCallbackDelegate(onEventCallback);
-            m_videoDelegate = new TXLivePusher.VideoCaptureCallbackDelegate(onVideoCaptureCallback);
-            m_audioDelegate = new TXLivePusher.AudioCaptureCallbackDelegate(onAudioCaptureCallback);
+            m_eventDelegate = new EventCallbackDelegate(onEventCallback);
+            m_videoDelegate = new VideoCaptureCallbackDelegate(onVideoCaptureCallback);
+            m_audioDelegate = new AudioCaptureCallbackDelegate(onAudioCaptureCallback);
             m_callbackImpl = (TXLivePusherCallbackImpl*)Marshal.AllocHGlobal(sizeof(TXLivePusherCallbackImpl));
             m_callbackImpl->onEvent = Marshal.GetFunctionPointerForDelegate(m_eventDelegate);
             m_callbackImpl->onVideoCapture = Marshal.GetFunctionPointerForDelegate(m_videoDelegate);
@@ -486,9 +486,9 @@ namespace ManageLiteAV
         /// These delegate fields keep callbacks handed to native code reachable, so the collector
         /// cannot reclaim them while native code may still call back.
         /// </summary>
-        private TXLivePusher.EventCallbackDelegate m_eventDelegate;
-        private TXLivePusher.VideoCaptureCallbackDelegate m_videoDelegate;
-        private TXLivePusher.AudioCaptureCallbackDelegate m_audioDelegate;
+        private EventCallbackDelegate m_eventDelegate;
+        private VideoCaptureCallbackDelegate m_videoDelegate;
+        private AudioCaptureCallbackDelegate m_audioDelegate;
         private ITXLivePusherListener m_listener;
         private unsafe delegate void EventCallbackDelegate(int eventId, int paramCount, sbyte** paramKeys, sbyte** paramValues, void* pUserData);
         private unsafe delegate void VideoCaptureCallbackDelegate(sbyte* yuv420, uint length, int width, int height, void* pUserData);
