@@ -106,10 +106,8 @@ namespace ManageLiteAV
 		{
 			// The URL is converted to an ANSI copy on the unmanaged heap; characters outside the
 			// system code page may not survive the conversion.
-			IntPtr unmanagedTestPointer = Marshal.StringToHGlobalAnsi(url);
-			sbyte* out0 = (sbyte*)unmanagedTestPointer.ToPointer();
-			translateTXLivePlayerStartPlay(m_impl, out0, (global::TXEPlayType)type);
-			IntPtr ptr = new IntPtr(out0);
+			IntPtr ptr = Marshal.StringToHGlobalAnsi(url);
+			translateTXLivePlayerStartPlay(m_impl, (sbyte*)ptr.ToPointer(), (global::TXEPlayType)type);
 			// The ANSI copy is freed as soon as the native start call returns, so the native side
 			// has to copy the URL if it keeps it.
 			Marshal.FreeHGlobal(ptr);
