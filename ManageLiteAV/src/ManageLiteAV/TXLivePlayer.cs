@@ -181,8 +181,7 @@ namespace ManageLiteAV
 				for(sbyte** pKey = paramKeys, pValue = paramValues; pKey < paramKeys + paramCount; pKey++, pValue++)
 				param.Add(new string(*pKey), new string(*pValue));
 			// The native user-data pointer is passed through to the listener unchanged.
-			IntPtr ptr = new IntPtr(pUserData);
-			m_listener.onEventCallback(eventId, param, ptr);
+			m_listener.onEventCallback(eventId, param, new IntPtr(pUserData));
 		}
 	}
 
