@@ -174,7 +174,8 @@ namespace Backend.Tests.LiteAVDemo
             form = Program.OpenDemo(demo, "room" + tag, host.userID, host.userName);
             form.Show();
             if (demo != "edu-join")
-                Assert.True(Pump(() => !string.IsNullOrEmpty(RoomID()) && !DialogShown()));
+                Assert.True(Pump(() => !string.IsNullOrEmpty(RoomID()) && !DialogShown()
+                    && (demo != "edu-create" || !string.IsNullOrEmpty(Field<string>(form, "mRoomID")))));
             return (T)form;
         }
 
