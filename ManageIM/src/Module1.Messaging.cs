@@ -36,11 +36,7 @@ internal partial class Module1
 
     internal static unsafe TIMOpCallBack* NewOpCallBack(TIMManagerImpl* self, Delegate onSuccess, Delegate onError, int opType, sbyte* groupId)
     {
-        uint length = 0;
-        while (groupId != null && groupId[length] != 0)
-        {
-            length++;
-        }
+        uint length = groupId == null ? 0 : CharLength(groupId);
         TIMOpCallBack* op = (TIMOpCallBack*)@new((uint)sizeof(TIMOpCallBack) + length + 1);
         op->cb.OnSuccess = Marshal.GetFunctionPointerForDelegate(onSuccess);
         op->cb.OnError = Marshal.GetFunctionPointerForDelegate(onError);
